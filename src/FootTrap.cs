@@ -1,0 +1,87 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+public class FootTrap : MonoBehaviour {
+
+	public AudioClip audioToPlay;
+	
+	void OnEnable() {
+		EventManager.RemoveFortsEvent += OnRemoveFortsEvent;
+	}
+
+	void OnDisable() {
+		EventManager.RemoveFortsEvent -= OnRemoveFortsEvent;
+	}
+	
+	/// <summary>
+	/// A sprung or broken trap is disabled but still gets trigger callbacks, hence this guard.
+	/// </summary>
+	void OnTriggerEnter(Collider other)
+    {
+		if (!enabled)
+        {
+			return;
+		}
+	
+        switch (other.tag)
+        {
+            case "Enemy":
+			    // Enemies and zombies spring the trap; balloons and trucks break it.
+			    StartCoroutine("SprungTrap");
+			    break;
+            case "EnemyWaterBalloon":
+                StartCoroutine("DestoryFootTrap");
+                break;
+            case "ToyTruck":
+                StartCoroutine("DestoryFootTrap");
+                break;
+            case "Zombie":
+                StartCoroutine("SprungTrap");
+                break;
+		}		
+    }
+	
+	private IEnumerator SprungTrap() {
+		if (SoundManager.instance != null)
+        {
+			SoundManager.instance.PlayAudio(audioToPlay);
+		}
+			
+		// Disabling the script and collider first stops a second hit starting another coroutine.
+		enabled = false;
+		collider.enabled = false;
+
+		exSprite sprite = GetComponent<exSprite>();
+		Battle.instance.SetSprite(sprite, "foottrapsprung");
+		
+		//Give walk path time to adjust around object before resetting
+		yield return new WaitForEndOfFrame();
+		
+		FadeSprite fadeSprite = GetComponent<FadeSprite>();
+		// Waits for the fade to end before destroying the root object.
+		yield return fadeSprite.StartCoroutine("Fade");
+		
+		Destroy(transform.root.gameObject);
+	}
+	
+	private IEnumerator DestoryFootTrap(){
+		enabled = false;
+		collider.enabled = false;
+		
+		exSprite sprite = GetComponent<exSprite>();
+		Battle.instance.SetSprite(sprite, "brokentrap");
+		
+		FadeSprite fadeSprite = GetComponent<FadeSprite>();
+		yield return fadeSprite.StartCoroutine("Fade");
+		
+		Destroy(transform.root.gameObject);
+	}
+	
+	/// <summary>
+	/// Clearing forts removes traps at once, skipping any fade in progress.
+	/// </summary>
+	private void OnRemoveFortsEvent(){
+		Destroy(transform.root.gameObject);
+	}
+}

@@ -1,0 +1,17 @@
+using System.Diagnostics;
+using UnityEngine;
+
+public class HomeBtn : MonoBehaviour 
+{
+	void Update () 
+	{
+        if (Application.platform == RuntimePlatform.Android)
+        {
+            // Android only, and true for as long as Home is held.
+            if (Input.GetKey(KeyCode.Home))
+            {
+                Process.GetCurrentProcess().Close();
+            }
+        }
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class RemoveAds : MonoBehaviour
+{
+	private void Awake()
+	{
+	}
+}

@@ -1,0 +1,32 @@
+public class ToggleCollidersOnBackBt : UnityEngine.MonoBehaviour {
+    public UnityEngine.Collider[] collidersToToggle;
+
+    /// <summary>
+    /// Starts true, so the first back press disables the colliders.
+    /// </summary>
+    private bool isEnabled = true;
+
+    void Update() {
+        // On Android the back button reports as KeyCode.Escape; on other platforms presses are
+        // ignored.
+        if (
+          UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android
+          && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape)
+        ) {
+            if (isEnabled) {
+                isEnabled = false;
+            } else {
+                isEnabled = true;
+            }
+            ToggleColldiers(isEnabled);
+        }
+    }
+
+    void ToggleColldiers(bool isActive) {
+        if (collidersToToggle.Length > 0) {
+            for (int i = 0; i < collidersToToggle.Length; i++) {
+                collidersToToggle[i].enabled = isActive;
+            }
+        }
+    }
+}
