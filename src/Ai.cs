@@ -225,6 +225,9 @@ public class Ai : MonoBehaviour
 		case "Lighting":
 			this.AddDamageToEnemy(1);
 			break;
+		case "Grenade":
+			this.AddDamageFromGrenade();
+			break;
 		case "EnemyFortAttackTrigger":
 			if (!this.canAttackFort) {
 				// The trigger must be a child of the fort, because its Health is read from the

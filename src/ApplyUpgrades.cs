@@ -18,7 +18,7 @@ public class ApplyUpgrades : MonoBehaviour
                              m16GoldUpgrade, shotgunGoldUpgrade, gameOverGoldUpgrade;
 
     /// <summary>
-    /// Per-tier health and speed values; Init does not read them and uses fixed values instead.
+    /// Per-tier max health and speed; Init applies the highest bought tier's.
     /// </summary>
     public int upgrade1MaxHp=3, upgrade2MaxHp=6, upgrade3MaxHp=9;
     public float upgrade1Speed=3, upgrade2Speed=6, upgrade3Speed=9;
@@ -29,10 +29,26 @@ public class ApplyUpgrades : MonoBehaviour
         MoveController moveController = GetComponent<MoveController>();
         exSpriteAnimation anim = GetComponentInChildren<exSpriteAnimation>();
 
-        // Init always sets max health 3 and speed 3.75, whatever the upgrade; in extreme mode max
-        // health becomes 1.
-        SetMaxHp(health,3);
-        SetSpeed(moveController, 3.75f);
+        // The highest bought tier sets max health, speed and clips; with none, max health 3 and
+        // speed 3.75. In extreme mode max health becomes 1.
+        if (ManagerPlayerPrefs.GetBool(Perk.Upgrade3.ToString()))
+            SetUpgrade(health, moveController, anim, upgrade3MaxHp, upgrade3Speed, Perk.Upgrade3);
+        else if (ManagerPlayerPrefs.GetBool(Perk.Upgrade2.ToString()))
+            SetUpgrade(health, moveController, anim, upgrade2MaxHp, upgrade2Speed, Perk.Upgrade2);
+        else if (ManagerPlayerPrefs.GetBool(Perk.Upgrade1.ToString()))
+            SetUpgrade(health, moveController, anim, upgrade1MaxHp, upgrade1Speed, Perk.Upgrade1);
+        else
+        {
+            SetMaxHp(health,3);
+            SetSpeed(moveController, 3.75f);
+        }
+    }
+
+    private void SetUpgrade(Health health, MoveController moveController, exSpriteAnimation anim, int maxHp, float speed, Perk perk)
+    {
+        SetMaxHp(health, maxHp);
+        SetSpeed(moveController, speed);
+        SetAnimationFor(anim, perk);
     }
 
     private void SetMaxHp(Health health, int val)

@@ -100,6 +100,9 @@ public class Battle : MonoBehaviour {
 		bgSpriteSetter.Init(currentStage);
 		SetEnvirment enviromentSetter = GetComponent<SetEnvirment>();
 		enviromentSetter.Init(currentStage);
+		SetWeather weatherSetter = GetComponent<SetWeather>();
+		weatherSetter.Clear();
+		weatherSetter.Init(currentStage);
 		// Requested up front so an interstitial can be ready by the time OnGameOver checks for it.
 		AdMobAndroid.requestInterstital("ca-app-pub-0000000000000000/0000000000");
 		StartCoroutine("Init");
@@ -234,9 +237,17 @@ public class Battle : MonoBehaviour {
 			bgSpriteSetter.Init(currentStage);
 			SetEnvirment enviromentSetter = GetComponent<SetEnvirment>();
 			enviromentSetter.Init(currentStage);
+			SetWeather weatherSetter = GetComponent<SetWeather>();
+			weatherSetter.Clear();
+			weatherSetter.Init(currentStage);
 			sceneFade.startFade = 0;
 			sceneFade.endFade = 1;
 			yield return sceneFade.StartCoroutine("StartFadingScene");
+			Alert alert = GetComponent<Alert>();
+			if(alert.CheckForAlerts()) {
+				yield return alert.StartCoroutine("ShowAlert");
+				alert.HideAlert();
+			}
 		}
 
 		PlayerInputs playerInput = player.GetComponent<PlayerInputs>();
@@ -437,7 +448,10 @@ public class Battle : MonoBehaviour {
 				ManagerOldLadies managerOldLadies = GetComponent<ManagerOldLadies>();
 				managerOldLadies.StopAddingOldLadies();
 				ManagerPerksPopup managerPerksPopup =  GetComponent<ManagerPerksPopup>();
-				LoadNextLevel();
+				// A shown perk popup loads the next battle from its Activate button.
+				if(!managerPerksPopup.CheckIfPerksUnlocked()) {
+					LoadNextLevel();
+				}
 			}
 		}
 		else {

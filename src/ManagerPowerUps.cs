@@ -25,18 +25,14 @@ public class ManagerPowerUps : MonoBehaviour
 	public GameObject callPlane;
 	public GameObject life;
 
-	/// <summary>
-	/// OnGameOverEvent is never subscribed here, so game over does not stop the spawns;
-	/// StopAddingPowerUps has to be called.
-	/// </summary>
 	void OnEnable()
 	{
-
+		EventManager.OnGameOverEvent += OnGameOverEvent;
 	}
 	
 	void OnDisable()
 	{
-
+		EventManager.OnGameOverEvent -= OnGameOverEvent;
 	}
 	
 	public void Init()

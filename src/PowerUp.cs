@@ -16,10 +16,12 @@ public class PowerUp : MonoBehaviour {
     // Paired with the unsubscribe in OnDisable so a destroyed pickup is not left on the static
     // event.
     EventManager.RemovePowerUpsEvent += OnRemovePowerUpEvent;
+    EventManager.OnGameOverEvent += OnGameOver;
   }
   
   void OnDisable() {
     EventManager.RemovePowerUpsEvent -= OnRemovePowerUpEvent;
+    EventManager.OnGameOverEvent -= OnGameOver;
   }
   
   void OnTriggerEnter(Collider other) {
