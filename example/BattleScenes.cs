@@ -257,8 +257,7 @@ public static partial class Scenes
 		UILabel health = Label("HealthLabel", "x 3", r.gui), ammo = Label("AmmoLabel", "", r.gui), planeTimer = Label("PlaneTimerLabel", "", r.gui);
 		ammo.enabled = planeTimer.enabled = false;
 		r.attackBt = Button("AttackBtn", "attackBtn", null, r.gui);
-		r.weaponBt = Button("WeaponBtn", "Defualt", null, r.gui)
-			.With<TweenColor>(t => { t.enabled = false; t.style = UITweener.Style.PingPong; t.duration = 0.3f; t.to = Red; });
+		r.weaponBt = Button("WeaponBtn", "Defualt", null, r.gui).Flash();
 
 		GameObject player = r.player = Go("Player").Tag("Player");
 		Go("PlayerSprite", player).Spr("player").Anim(PlayerClips()).With<Attack>(a => { a.dir = Vector3.forward; a.speed = 750f; });
@@ -319,7 +318,7 @@ public static partial class Scenes
 		GameObject gui = r.gui, battle = Go("Battle");
 		UILabel battleLabel = Label("BattleLabel", "", gui), countDown = Label("CountDownLabel", "", gui);
 		battleLabel.gameObject.With<TweenAlpha>(t => { t.enabled = false; t.from = 1f; t.to = 0f; t.duration = 2f; });
-		countDown.enabled = false;
+		battleLabel.enabled = countDown.enabled = false;
 		countDown.gameObject.With<TweenScale>(t => { t.enabled = false; t.from = new Vector3(2f, 2f, 2f); t.eventReceiver = battle; t.callWhenFinished = "UpdateTimer"; });
 
 		GameObject pausePopup = Go("PausePopup", gui), pauseBt = Button("PauseBtn", "pauseBtn", null, gui).With<ShowGameObject>(s => s.gameObjectToShow = pausePopup);

@@ -106,7 +106,7 @@ namespace UnityEngine
 				{
 					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType))
 						continue;
-					if (script && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
+					if (script && (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false) || !Serialized(f.FieldType)))
 						continue;
 					if (!script && !Copyable(f.FieldType))
 						continue;
@@ -118,6 +118,16 @@ namespace UnityEngine
 		{
 			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsArray
 				|| t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>);
+		}
+
+		// Types Unity serializes in a script: values, strings, Objects, [Serializable] classes, and arrays and lists of them.
+		static bool Serialized(Type t)
+		{
+			if (t.IsArray)
+				t = t.GetElementType();
+			else if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
+				t = t.GetGenericArguments()[0];
+			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false);
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map)

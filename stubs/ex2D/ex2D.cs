@@ -13,7 +13,7 @@ namespace ex2D
 /// <summary>
 /// An atlas of blank sprites known by name; a sprite's index is its place in names.
 /// </summary>
-public class exAtlas
+public class exAtlas : Object
 {
 	public string[] names;
 
@@ -50,7 +50,7 @@ public class exSprite : MonoBehaviour
 	}
 }
 
-public class exSpriteAnimClip
+public class exSpriteAnimClip : Object
 {
 	public class EventInfo
 	{
@@ -58,7 +58,6 @@ public class exSpriteAnimClip
 		public string methodName;
 	}
 
-	public string name;
 	public float length = 1f;
 	public bool loop;
 	public List<EventInfo> eventInfos = new List<EventInfo>();
