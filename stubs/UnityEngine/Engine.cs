@@ -58,12 +58,17 @@ namespace UnityEngine
 			time += Time.deltaTime;
 			realTime += FrameTime;
 			Input.NextFrame();
-			foreach (MonoBehaviour mb in Behaviours())
-				if (!mb.started && mb.live && Ready(mb))
-				{
-					mb.started = true;
-					Call(mb, "Start", null);
-				}
+			// Objects made by a Start call start too before physics runs, as Unity's delayed start does.
+			for (bool any = true; any; )
+			{
+				any = false;
+				foreach (MonoBehaviour mb in Behaviours())
+					if (!mb.started && mb.live && Ready(mb))
+					{
+						mb.started = any = true;
+						Call(mb, "Start", null);
+					}
+			}
 			Physics.Simulate();
 			Send("Update");
 			RunInvokes();
