@@ -136,7 +136,7 @@ public static partial class Scenes
 		List<exSpriteAnimClip> clips = new List<exSpriteAnimClip>(Acts(name));
 		clips.AddRange(more);
 		GameObject go = Actor(name, "Enemy", health).Anim(clips.ToArray()).With<NavMeshAgent>(n => n.speed = speed).With<Freeze>()
-			.With<Attack>(a => { a.projectileToUse = balloon; a.spawnPoint = new Vector3(0f, 1f, -1f); a.speed = 400f; })
+			.With<Attack>(a => { a.projectileToUse = balloon; a.spawnPoint = new Vector3(0f, 1f, -1f); a.speed = 400f; a.audioToPlay = Clip("enemyThrow", 0.3f); })
 			.With<Idle>(s => { s.animToPlay = name + "_Idle"; s.attackWaitTime = 2f; }).With<Walk>(s => s.animToPlay = name + "_Walk")
 			.With<AttackAiState>(s => s.animToPlay = name + "_Attack").With<AttackForts>(s => s.animToPlay = name + "_Attack")
 			.With<FreezeAiState>().With<Destory>(s => s.animToPlay = name + "_Die")
@@ -401,7 +401,7 @@ public static partial class Scenes
 		bossEnemy.With<MiniBosses>(m => m.miniBosses = minis);
 		Go("SlapZone", bossEnemy).Box(4f, 3f, 4f, 1f).At(0f, 0f, 0f).With<Slap>(s => s.ai = bossEnemy.GetComponent<Ai>());
 		GameObject alien = Actor("Alien", "Enemy", 2).Anim(Acts("Alien")).With<NavMeshAgent>(n => n.speed = 2f).With<Freeze>()
-			.With<Attack>(a => { a.projectileToUse = balloon; a.spawnPoint = new Vector3(0f, 1f, -1f); a.speed = 400f; })
+			.With<Attack>(a => { a.projectileToUse = balloon; a.spawnPoint = new Vector3(0f, 1f, -1f); a.speed = 400f; a.audioToPlay = Clip("enemyThrow", 0.3f); })
 			.With<Enemy>(e => { e.typeEnemy = Enemy.TypeEnemy.alien; e.walkAniToPlay = "Alien_Walk"; e.attackAniToPlay = "Alien_Attack";
 				e.dieAnimToPlay = "Alien_Die"; e.waitTime = 1f; e.destroyAudioToPlay = Clip("enemyDie", 0.5f); })
 			.With<DiffericultLevel>(d => { d.hpIncrease = 3; d.speedIncrease = 3; d.waterballoonSpeed = 600f; });
