@@ -47,14 +47,13 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
 		public bool isKinematic;
 		public bool useGravity = true;
 
-		// Unity's default ForceMode.Force over one 0.02 s physics step.
+		// Unity's default ForceMode.Force over one 0.02 s physics step, for a mass of 1.
 		public void AddRelativeForce(Vector3 force)
 		{
-			velocity = velocity + transform.rotation * force * (0.02f / mass);
+			velocity = velocity + transform.rotation * force * 0.02f;
 		}
 	}
 
@@ -70,12 +69,9 @@ namespace UnityEngine
 		static readonly HashSet<(Collider, Collider)> ignored = new HashSet<(Collider, Collider)>(new PairComparer());
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>(new PairComparer());
 
-		public static void IgnoreCollision(Collider a, Collider b, bool ignore = true)
+		public static void IgnoreCollision(Collider a, Collider b)
 		{
-			if (ignore)
-				ignored.Add((a, b));
-			else
-				ignored.Remove((a, b));
+			ignored.Add((a, b));
 		}
 
 		// Nearest BoxCollider on the mask hit by the ray (one containing the origin is not hit).
