@@ -325,7 +325,7 @@ public static partial class Scenes
 		Collider[] guiColliders = { r.attackBt.collider, r.weaponBt.collider, pauseBt.collider, r.addFortBt.collider, r.prevBt.collider, r.nextBt.collider };
 		Label("PauseLabel", "PAUSED", pausePopup);
 		Button("ResumeBtn", "resumeBtn", "RESUME", pausePopup).With<HideGameobject>(h => h.gameObjectToHide = pausePopup);
-		Button("QuitBtn", "quitBtn", "MENU", pausePopup).With<LoadScene>(l => l.levelToLoad = Level.MainMenu);
+		Button("QuitBtn", "quitBtn", "MENU", pausePopup).With<ShowInterstitalAds>().With<LoadScene>(l => l.levelToLoad = Level.MainMenu);
 		pausePopup.With<PauseUnpause>(p => { p.controller = r.player.GetComponent<CharacterController>(); p.joyStick = r.stick; })
 			.With<EnableDisableColliders>(e => e.colliderToEnableDisable = guiColliders).With<BackButton>(b => b.level = Level.MainMenu).Off();
 		Go("BackKey").With<PauseOnBackBt>().With<ToggleGameObjectOnBackBt>(t => t.gameObjectToUse = pausePopup)

@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 
 public static class Program
 {
-	static readonly string[] shownTags = { "Player", "Enemy", "Zombie", "ToyTruck", "Fort", "Powerup", "Plane" };
+	static readonly string[] shownTags = { "Player", "Enemy", "Zombie", "ToyTruck", "Fort", "Powerup", "Plane", "OldLady" };
 
 	public static void Main(string[] args)
 	{

@@ -138,7 +138,7 @@ public static partial class Scenes
 	{
 		Go("Splash").With<GUITexture>().With<SplashScreen>()
 			.With<LoadLevelWithDelay>(l => { l.levelToLoad = Level.MainMenu; l.delay = 2f; });
-		Go("SoundManager").With<AudioSource>().With<SoundManager>(s => s.audioSource = s.GetComponent<AudioSource>()).With<DontDestroyOnLoad>();
+		Go("SoundManager").With<AudioSource>(a => a.loop = true).With<SoundManager>(s => s.audioSource = s.GetComponent<AudioSource>()).With<DontDestroyOnLoad>();
 		Go("AdMob").With<InitAdMobOnAwake>();
 	}
 

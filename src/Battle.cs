@@ -81,6 +81,11 @@ public class Battle : MonoBehaviour {
 	/// added.
 	/// </summary>
 	bool bossBeenAddAfterEachBattle=false;
+	/// <summary>
+	/// Set when a battle is cleared and cleared again once the next battle's count is set; kills
+	/// reported in between are ignored.
+	/// </summary>
+	bool battleBeenCleared=false;
 
 	void Awake() {
 		if(instance==null) {
@@ -401,6 +406,7 @@ public class Battle : MonoBehaviour {
 		}
 		ManagerEnemies manager = GetComponent<ManagerEnemies>();
 		enemyCount = manager.Init(currentBattleIndex);
+		battleBeenCleared=false;
 	}
 	
 	/// <summary>
@@ -423,6 +429,9 @@ public class Battle : MonoBehaviour {
 	/// the one lost.
 	/// </summary>
 	public void OnEnemyDestoryed() {
+		if(battleBeenCleared) {
+			return;
+		}
 		enemyCount--;
 		if(enemyCount <= 0) {
 			EventManager.StopPlaneEvnentHandler();
@@ -443,6 +452,7 @@ public class Battle : MonoBehaviour {
 				}
 			}
 			else {
+				battleBeenCleared=true;
 				ManagerPowerUps managerPowerUps = GetComponent<ManagerPowerUps>();
 				managerPowerUps.StopAddingPowerUps();
 				ManagerOldLadies managerOldLadies = GetComponent<ManagerOldLadies>();
@@ -523,7 +533,7 @@ public class Battle : MonoBehaviour {
 		StartCoroutine("Init");
 	}
 
-	public void SetSprite(exSprite s,string spr ) {
+	public static void SetSprite(exSprite s,string spr ) {
 		exAtlas atlas = s.atlas;
 		s.SetSprite(atlas, atlas.GetIndexByName(spr));
 	}

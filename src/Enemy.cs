@@ -85,10 +85,16 @@ public class Enemy : MonoBehaviour {
 
     void OnEnable() {
         EventManager.OnGameOverEvent += OnGameOverEvent;
+        EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
     }
 
     void OnDisable() {
         EventManager.OnGameOverEvent -= OnGameOverEvent;        
+        EventManager.RemoveEnemyEvent -= OnRemoveEnemyEvent;
+    }
+
+    void OnRemoveEnemyEvent() {
+        Destroy(gameObject);
     }
 
     /// <summary>

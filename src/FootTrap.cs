@@ -53,7 +53,7 @@ public class FootTrap : MonoBehaviour {
 		collider.enabled = false;
 
 		exSprite sprite = GetComponent<exSprite>();
-		Battle.instance.SetSprite(sprite, "foottrapsprung");
+		Battle.SetSprite(sprite, "foottrapsprung");
 		
 		//Give walk path time to adjust around object before resetting
 		yield return new WaitForEndOfFrame();
@@ -70,7 +70,7 @@ public class FootTrap : MonoBehaviour {
 		collider.enabled = false;
 		
 		exSprite sprite = GetComponent<exSprite>();
-		Battle.instance.SetSprite(sprite, "brokentrap");
+		Battle.SetSprite(sprite, "brokentrap");
 		
 		FadeSprite fadeSprite = GetComponent<FadeSprite>();
 		yield return fadeSprite.StartCoroutine("Fade");

@@ -106,7 +106,7 @@ public class Fort : MonoBehaviour {
 		if(scaleUp){
 			sprite.scale = new Vector2(0.035f,0.035f);
 		}
-		Battle.instance.SetSprite(sprite, destroyedSprite);
+		Battle.SetSprite(sprite, destroyedSprite);
 		
 		FadeSprite fadeSprite = GetComponent<FadeSprite>();
 		yield return fadeSprite.StartCoroutine("Fade");

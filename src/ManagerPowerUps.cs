@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 
 /// <summary>
-/// Drops a random power-up from the top edge at random intervals. Only godMode, life and
-/// trippleWaterBalloons are ever in the pool.
+/// Drops a random power-up from the top edge at random intervals, picked from all eight
+/// prefabs.
 /// </summary>
 public class ManagerPowerUps : MonoBehaviour
 {
@@ -43,6 +43,11 @@ public class ManagerPowerUps : MonoBehaviour
 		selections.Add(godMode);
 		selections.Add(life);
 		selections.Add(trippleWaterBalloons);
+		selections.Add(grenadeWaterBalloon);
+		selections.Add(w4Ammo);
+		selections.Add(DBW12Ammo);
+		selections.Add(freezeWaterBalloonAmmo);
+		selections.Add(callPlane);
 		
 		// in seconds
 		float time = Random.Range(minTime, maxTime);

@@ -17,22 +17,22 @@ public class Mine : MonoBehaviour
 		switch(Battle.currentStage)
 		{
 		case Stage.Backyard:
-			Battle.instance.SetSprite(mineSprite, "Mine_Backyard");
+			Battle.SetSprite(mineSprite, "Mine_Backyard");
 			break;
 		case Stage.Cafertia:
-			Battle.instance.SetSprite(mineSprite, "Mine_Cafeteria");
+			Battle.SetSprite(mineSprite, "Mine_Cafeteria");
 			break;
 		case Stage.desert:
-			Battle.instance.SetSprite(mineSprite, "Mine_Desert");
+			Battle.SetSprite(mineSprite, "Mine_Desert");
 			break;
 		case Stage.garvyard:
-			Battle.instance.SetSprite(mineSprite, "Mine_Graveyard");
+			Battle.SetSprite(mineSprite, "Mine_Graveyard");
 			break;
 		case Stage.snow:
-			Battle.instance.SetSprite(mineSprite, "Mine_Snow");
+			Battle.SetSprite(mineSprite, "Mine_Snow");
 			break;
 		case Stage.street:
-			Battle.instance.SetSprite(mineSprite, "Mine_Street");
+			Battle.SetSprite(mineSprite, "Mine_Street");
 			break;
 		}
 	}

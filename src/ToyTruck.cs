@@ -30,6 +30,21 @@ public class ToyTruck : MonoBehaviour
 		stateMachine.OnUpdate();
 	}
 	
+	void OnEnable()
+	{
+		EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
+	}
+	
+	void OnDisable()
+	{
+		EventManager.RemoveEnemyEvent -= OnRemoveEnemyEvent;
+	}
+	
+	void OnRemoveEnemyEvent()
+	{
+		Destroy(gameObject);
+	}
+	
 	/// <summary>
 	/// While frozen, both obstacles are enabled so navmesh agents path around the truck and fort.
 	/// </summary>

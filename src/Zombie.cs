@@ -54,11 +54,18 @@ public class Zombie : MonoBehaviour
 	void OnEnable()
 	{
 		EventManager.OnGameOverEvent += OnGameOver;
+		EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
 	}
 	
 	void OnDisable()
 	{
 		EventManager.OnGameOverEvent -= OnGameOver;
+		EventManager.RemoveEnemyEvent -= OnRemoveEnemyEvent;
+	}
+	
+	void OnRemoveEnemyEvent()
+	{
+		Destroy(gameObject);
 	}
 
 

@@ -49,17 +49,19 @@ public class BattleTests : GameTest
 		return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
 	}
 
-	/// Job 7: an arrow asks to set the fort; setting it shows "Start Game", fades and opens Battle with the player where it stood; skip does the same.
+	/// Job 7: an arrow asks to set the fort (here the mine); setting it shows "Start Game", fades and opens Battle with the player where it stood; skip does the same.
 	[Fact]
 	public void TutorialFortOrSkipOpensTheBattleWhereThePlayerStood()
 	{
 		Load("HowToPlay");
 		Assert.Contains("AddFortBtn can't be pressed", Run("press AddFortBtn"));
-		Assert.Contains("TutorialLabel: \"TOUCH FORT TO SET IT\"", Run("press NextFortBtn", "show"));
+		Assert.Contains("TutorialLabel: \"TOUCH FORT TO SET IT\"", Run("press NextFortBtn", "press NextFortBtn", "show"));
 		Run("stick 1 0", "wait 1", "stick");
 		Vector3 stood = Player().position;
-		Assert.Contains("TutorialLabel: \"Start Game\"", Run("press AddFortBtn", "show"));
-		Run("wait 0.5");
+		string placed = Run("press AddFortBtn", "show", "wait 0.5");
+		Assert.Contains("TutorialLabel: \"Start Game\"", placed);
+		Assert.Contains("Fort Mine(Clone)", placed);
+		Assert.DoesNotContain("Exception", placed);
 		Assert.InRange(Find<exSprite>("Bg").color.a, 0.2f, 0.8f);
 		Run("wait 1");
 		Assert.Equal("Battle", Application.loadedLevelName);
@@ -196,6 +198,35 @@ public class BattleTests : GameTest
 		shown = Run("press SkipAlertBtn", "show");
 		Assert.DoesNotContain("AlertLabel", shown);
 		Assert.Contains("BattleLabel: \"BUILD FORTS\"", shown);
+	}
+
+	/// Job 11: a kill reported while the clear is being handled starts no second battle, and the cleared battle's aliens, zombies and trucks leave the field.
+	[Fact]
+	public void LateKillsOfAClearedBattleStartOnlyTheNextOne()
+	{
+		Load("Battle");
+		Find<Health>("Player").health = 20;
+		Run("wait 5");
+		ManagerEnemies foes = Find<ManagerEnemies>("Battle");
+		Object.Instantiate(foes.alien, new Vector3(-8f, 0f, 12f), Quaternion.identity);
+		Object.Instantiate(foes.zombie, new Vector3(8f, 0f, 12f), Quaternion.identity);
+		Object.Instantiate(foes.toyTruck, new Vector3(13f, 0f, 12f), Quaternion.identity);
+		Run("wait 0.5");
+		Enemies()[0].AddDamageToEnemy(1);
+		Run("wait 2");
+		foreach (Ai kid in Enemies())
+		{
+			kid.AddDamageToEnemy(1);
+			Run("wait 1");
+		}
+		Run("wait 1");
+		string shown = Run("show");
+		Assert.Equal(2, Battle.currentBattleIndex);
+		Assert.DoesNotContain("Alien", shown);
+		Assert.DoesNotContain("Zombie", shown);
+		Assert.DoesNotContain("ToyTruck", shown);
+		Assert.Contains("BattleLabel: \"BATTLE 2\"", Run("wait 4", "show"));
+		Assert.Equal(2, PlayerPrefs.GetInt("highestLevelReached"));
 	}
 
 	/// Job 12: Ai enemies walk at the player, one stops to attack the fort in its way; hits lower the health label, flash, flash forever at 1 and end the game at 0.

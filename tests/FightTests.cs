@@ -82,6 +82,26 @@ public class FightTests : GameTest
 		return c.transform.position.z;
 	}
 
+	/// <summary>
+	/// Waits, up to two minutes, for ManagerPowerUps to drop a power-up of the type, then stands the player under it till it is caught.
+	/// </summary>
+	void Catch(PowerUpType type)
+	{
+		PowerUp up = null;
+		for (int i = 0; i < 240 && up == null; i++)
+		{
+			Run("wait 0.5");
+			up = Object.FindObjectsOfType(typeof(PowerUp)).Cast<PowerUp>().FirstOrDefault(p => p.type == type);
+		}
+		Assert.NotNull(up);
+		Player.position = new Vector3(up.transform.position.x, 0f, -6f);
+		for (int i = 0; i < 30 && up != null; i++)
+		{
+			Run("wait 0.5");
+		}
+		Assert.True(up == null);
+	}
+
 	/// Job 13: a thrown balloon takes 1 off, a freeze balloon holds an enemy 5 s, and at 0 it dies, fades, goes and is counted.
 	[Fact]
 	public void ThrownBalloonsHurtFreezeAndKillEnemies()
@@ -202,7 +222,7 @@ public class FightTests : GameTest
 		Assert.NotNull(GameObject.Find("GameOverPopup"));
 	}
 
-	/// Rule (15): in god mode a zombie explodes on the player without ending the game; one explodes on a fort; two balloons kill one; each counts as a kill.
+	/// Rule (15): in god mode a zombie explodes on the player without ending the game; one explodes on a fort; two balloons kill one; their kills clear the battle once.
 	[Fact]
 	public void ZombiesExplodeOnGodsAndFortsAndDieToHits()
 	{
@@ -217,7 +237,7 @@ public class FightTests : GameTest
 		Run("wait 2");
 		Assert.False(Battle.isGameOver);
 		Assert.True(onPlayer == null && onFort == null && hit == null);
-		Assert.Equal(4, Battle.currentBattleIndex);
+		Assert.Equal(2, Battle.currentBattleIndex);
 	}
 
 	/// Job 16: a toy truck drives down, kills an enemy in its way, takes 12 off the player and counts as a kill when it leaves the screen.
@@ -228,12 +248,15 @@ public class FightTests : GameTest
 		Find<Health>("Player").health = 20;
 		Ai kid = Foe(Foes.weakKid.GetComponent<Ai>(), 0f, 4f);
 		Spawn(Foes.toyTruck, 0f, 10f);
-		Run("wait 2.5");
+		Run("wait 2.1");
 		Assert.Equal(0, kid.health.health);
-		Run("wait 1.6");
+		Player.position = new Vector3(0f, 0f, -3f);
+		Assert.Contains("label GUI/HealthLabel: \"x 8\"", Run("wait 0.8", "show"));
+		Run("wait 0.6");
 		Assert.Equal(2, Battle.currentBattleIndex);
-		Assert.Contains("label GUI/HealthLabel: \"x 8\"", Run("show"));
-		Run("wait 1.5");
+		Run("wait 5");
+		Spawn(Foes.toyTruck, 8f, 10f);
+		Run("wait 5.5");
 		Assert.Null(GameObject.Find("ToyTruck(Clone)"));
 		Assert.Equal(3, Battle.currentBattleIndex);
 	}
@@ -260,7 +283,9 @@ public class FightTests : GameTest
 		Fight(11, Stage.Cafertia);
 		Run("wait 4.5");
 		Transform lady = GameObject.Find("OldLady(Clone)").transform;
-		Assert.Contains("label OldLady(Clone)/AvoidLabel: \"DON'T HIT THE OLD LADIES!\"", Run("show"));
+		string shown = Run("show");
+		Assert.Contains("label OldLady(Clone)/AvoidLabel: \"DON'T HIT THE OLD LADIES!\"", shown);
+		Assert.Contains("OldLady OldLady(Clone) x", shown);
 		Assert.Equal(1, PlayerPrefs.GetInt("isAvoidLabelShown"));
 		Run("wait 3");
 		Player.position = new Vector3(lady.position.x - 1.4f, 0f, lady.position.z - 2f);
@@ -295,10 +320,11 @@ public class FightTests : GameTest
 		Assert.Contains("Player Player x 0 z -6 health 3", Run("show"));
 	}
 
-	/// Job 18: a power-up drops from the top at a random time and falls; the player who catches it gets its effect (here life, +12).
+	/// Job 18: power-ups drop from the top at random times, picked from all eight, and fall; the player who catches one gets its effect (here DBW12 ammo).
 	[Fact]
 	public void APowerUpDropsAndTheCatchGivesItsEffect()
 	{
+		PlayerPrefs.SetInt("DBW12_Ammo", 0);
 		Fight();
 		Assert.Null(GameObject.FindGameObjectWithTag("Powerup"));
 		Run("wait 10");
@@ -306,11 +332,8 @@ public class FightTests : GameTest
 		float z = Z(up);
 		Run("wait 1");
 		Assert.True(Z(up) < z);
-		Assert.Equal(PowerUpType.Life, up.type);
-		Player.position = new Vector3(up.transform.position.x, 0f, -6f);
-		Run("wait 10");
-		Assert.True(up == null);
-		Assert.Contains("label GUI/HealthLabel: \"x 15\"", Run("show"));
+		Catch(PowerUpType.DBW12Ammo);
+		Assert.Equal(36, PlayerPrefs.GetInt("DBW12_Ammo"));
 	}
 
 	/// Rule (18): god mode keeps the player from harm and faster for its time, then all is as before.
@@ -382,8 +405,7 @@ public class FightTests : GameTest
 	public void ThePlaneDropsBalloonsForItsTimeThenLeavesTheWeapons()
 	{
 		Fight();
-		Spawn(Find<ManagerPowerUps>("Battle").callPlane, 0f, -6f);
-		Run("wait 0.1");
+		Catch(PowerUpType.CallPlane);
 		Assert.Contains("sprite GUI/WeaponBtn: PlanePowerUp", Run("show"));
 		Run("press AttackBtn", "wait 1");
 		string shown = Run("show");
@@ -417,9 +439,9 @@ public class FightTests : GameTest
 	public void AThrownGrenadeKillsAnEnemyOutright()
 	{
 		Fight();
-		Spawn(Find<ManagerPowerUps>("Battle").grenadeWaterBalloon, 0f, -6f);
-		Ai wolf = Foe(Foes.werewolf.GetComponent<Ai>(), 0f, 2f);
-		Run("wait 0.1", "press AttackBtn", "wait 0.6");
+		Catch(PowerUpType.GrenadeWaterBalloon);
+		Ai wolf = Foe(Foes.werewolf.GetComponent<Ai>(), Player.position.x, 2f);
+		Run("press AttackBtn", "wait 1");
 		Assert.Contains("label GUI/AmmoLabel: \"4\"", Run("show"));
 		Assert.True(wolf.health.health <= 0);
 		Run("wait 2");

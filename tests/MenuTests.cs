@@ -39,6 +39,7 @@ public class MenuTests : GameTest
 		Launch();
 		Assert.Null(GameObject.Find("ExtremeBtn"));
 		Assert.Contains("music mainMenuMusic playing", Run("show"));
+		Assert.Contains("music mainMenuMusic playing", Run("wait 61", "show"));
 		ManagerPlayerPrefs.SetBool("isExtremeModeEnabled", true);
 		BattleSelect1.isInExtremeMode = true;
 		DiffericultLevel.differicult = DiffericultLevel.Difficulty.Extreme;

@@ -322,19 +322,12 @@ public class StageTests : GameTest
 		Assert.False(GameObject.Find("PauseBtn").collider.enabled);
 	}
 
-	/// <summary>Job 27, battle: the game over's menu button flags an interstitial that the main menu shows.</summary>
+	/// <summary>Job 27, battle: the pause popup's menu button flags the battle's interstitial, and the main menu shows it.</summary>
 	[Fact]
-	public void GameOverMenuButtonFlagsAnInterstitialForTheMainMenu()
+	public void PauseMenuButtonFlagsTheBattlesInterstitialForTheMainMenu()
 	{
 		Start(1, Stage.Backyard, false);
-		Player().GetComponent<Player>().AddDamageToPlayer(3);
-		Run("wait 1.6");
-		AdMobAndroid.requestInterstital("next");
-		GameObject menuBt = GameObject.Find("MenuBtn");
-		UICamera.Press(menuBt);
-		Assert.True(InterstitalAds.canShowInterstitalAds);
-		UICamera.Release(menuBt);
-		string menu = Run("wait 0.1");
+		string menu = Run("wait 1", "press PauseBtn", "press QuitBtn", "wait 0.1");
 		Assert.Equal("MainMenu", Application.loadedLevelName);
 		Assert.Contains("AdMob: interstitial shown", menu);
 		Assert.False(InterstitalAds.canShowInterstitalAds);

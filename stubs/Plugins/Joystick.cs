@@ -14,7 +14,7 @@ public class Joystick : MonoBehaviour
 	public static void Hold(float x, float y)
 	{
 		held = true;
-		stick = new Vector2(x, y);
+		stick = new Vector2(Mathf.Clamp(x, -1f, 1f), Mathf.Clamp(y, -1f, 1f));
 	}
 
 	public static void LetGo()
