@@ -65,6 +65,7 @@ public class Ai : MonoBehaviour
 		if (this.fadeSprite == null) {
 			this.fadeSprite = base.GetComponent<FadeSprite>();
 		}
+		EventManager.RemoveEnemyEvent += this.OnRemoveEnemyEvent;
 	}
 
 	public virtual void Start()
@@ -89,12 +90,15 @@ public class Ai : MonoBehaviour
 	private void OnEnable()
 	{
 		EventManager.OnGameOverEvent += this.OnGameOverEvent;
-		EventManager.RemoveEnemyEvent += this.OnRemoveEnemyEvent;
 	}
 
 	private void OnDisable()
 	{
 		EventManager.OnGameOverEvent -= this.OnGameOverEvent;
+	}
+
+	private void OnDestroy()
+	{
 		EventManager.RemoveEnemyEvent -= this.OnRemoveEnemyEvent;
 	}
 
@@ -106,7 +110,7 @@ public class Ai : MonoBehaviour
 		// disabled.
 		this.ChangeState(AiStateType.Idle);
 		base.collider.enabled = false;
-		// Disabling runs OnDisable, which unsubscribes both events, so RemoveEnemyEvent no longer
+		// Disabling runs OnDisable, which unsubscribes the game-over event; RemoveEnemyEvent still
 		// reaches this enemy.
 		base.enabled = false;
 	}

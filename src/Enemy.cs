@@ -64,6 +64,7 @@ public class Enemy : MonoBehaviour {
 		if (attack == null) {
 			attack = GetComponent<Attack>();
 		}
+		EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
 	}
 	
 	void Start () {
@@ -85,11 +86,13 @@ public class Enemy : MonoBehaviour {
 
     void OnEnable() {
         EventManager.OnGameOverEvent += OnGameOverEvent;
-        EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
     }
 
     void OnDisable() {
         EventManager.OnGameOverEvent -= OnGameOverEvent;        
+    }
+
+    void OnDestroy() {
         EventManager.RemoveEnemyEvent -= OnRemoveEnemyEvent;
     }
 

@@ -42,6 +42,8 @@ public class ToyTruck : MonoBehaviour
 	
 	void OnRemoveEnemyEvent()
 	{
+		// A truck removed at a battle's clear is not a kill.
+		enabled = false;
 		Destroy(gameObject);
 	}
 	
@@ -123,8 +125,8 @@ public class ToyTruck : MonoBehaviour
     void OnDestroy()
     {
         // Battle counts the enemy only while a battle is running. Destruction during scene unload
-        // is not counted.
-        if (Battle.instance != null)
+        // or at a battle's clear is not counted.
+        if (Battle.instance != null && enabled)
         {
             if (!Battle.isGameOver)
             {

@@ -27,6 +27,7 @@ public class Zombie : MonoBehaviour
 		{
 			player = GameObject.FindGameObjectWithTag("Player").transform;
 		}
+		EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
 	}
 
 	void Start ()
@@ -54,12 +55,15 @@ public class Zombie : MonoBehaviour
 	void OnEnable()
 	{
 		EventManager.OnGameOverEvent += OnGameOver;
-		EventManager.RemoveEnemyEvent += OnRemoveEnemyEvent;
 	}
 	
 	void OnDisable()
 	{
 		EventManager.OnGameOverEvent -= OnGameOver;
+	}
+	
+	void OnDestroy()
+	{
 		EventManager.RemoveEnemyEvent -= OnRemoveEnemyEvent;
 	}
 	

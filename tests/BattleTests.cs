@@ -229,6 +229,31 @@ public class BattleTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("highestLevelReached"));
 	}
 
+	/// Jobs 11 and 25 without forts: a foe still dying and a truck on the field when battle 50 clears leave with it, so the boss battle starts and its boss stays.
+	[Fact]
+	public void NoFortsClearOfBattle50LeavesTheBossBattleToItsBoss()
+	{
+		Battle.currentBattleIndex = 50;
+		Battle.currentStage = Stage.garvyard;
+		Battle.canBuildForts = false;
+		Load("Battle");
+		ManagerEnemies foes = Find<ManagerEnemies>("Battle");
+		foes.battleData[49] = new BattleData { numOfBully = 0, numOfWerewolfs = 0, numOfAliens = 0, numOfToyTruck = 0, numOfZombie = 0 };
+		Run("wait 8");
+		Object.Instantiate(foes.weakKid, new Vector3(-6f, 0f, 12f), Quaternion.identity);
+		Object.Instantiate(foes.toyTruck, new Vector3(13f, 0f, 12f), Quaternion.identity);
+		Run("wait 0.5");
+		Ai[] kids = Enemies();
+		kids[0].AddDamageToEnemy(1);
+		Run("wait 0.1");
+		kids[1].AddDamageToEnemy(1);
+		Run("wait 6");
+		Assert.Equal(51, Battle.currentBattleIndex);
+		Assert.Contains("Enemy BossEnemy", Run("show"));
+		Assert.Equal("Battle", Application.loadedLevelName);
+		Assert.Equal(51, PlayerPrefs.GetInt("highestLevelReached"));
+	}
+
 	/// Job 12: Ai enemies walk at the player, one stops to attack the fort in its way; hits lower the health label, flash, flash forever at 1 and end the game at 0.
 	[Fact]
 	public void EnemiesAttackTheFortInTheWayAndHitThePlayerUntilGameOver()
