@@ -376,7 +376,7 @@ public static partial class Scenes
 		// The plane flies in its rig's x-y plane, 5.5 above the ground; drop points on its path let balloons fall.
 		GameObject rig = Go("PlaneRig");
 		GameObject plane = Go("Plane", rig).Tag("Plane").Box(30f, 1f, 2f).Spr("plane");
-		plane.With<PlaneScript>(p => { p.moveDir = Vector3.forward; p.speed = 6f;
+		plane.With<PlaneScript>(p => { p.moveDir = Vector3.up; p.speed = 6f;
 			p.trailRender1 = Go("Trail1", plane).With<TrailRenderer>().GetComponent<TrailRenderer>();
 			p.trailRender2 = Go("Trail2", plane).With<TrailRenderer>().GetComponent<TrailRenderer>(); }).Off();
 		rig.transform.rotation = Quaternion.Euler(90f, 0f, 0f);

@@ -11,8 +11,8 @@ public class BackButton : MonoBehaviour
 	{	
 		if (Application.platform == RuntimePlatform.Android)
 		{
-			// GetKey stays true every frame Escape is held.
-			if (Input.GetKey(KeyCode.Escape))
+			// GetKeyDown is true only in the frame Escape goes down, so a held key loads once.
+			if (Input.GetKeyDown(KeyCode.Escape))
 			{
 				Application.LoadLevel(level.ToString());
 			}

@@ -116,8 +116,8 @@ public class Battle : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Places the joystick touch area over the NGUI dpad, scaling from a 480x320 layout; on 960x640
-	/// both scales are 2.
+	/// Places the joystick touch area over the NGUI dpad, scaling its size from a 480x320 layout; on
+	/// 960x640 both scales are 2.
 	/// </summary>
 	void AdjustJoyStickPos() {
 		float baseWidth  =480.0f;
@@ -129,15 +129,11 @@ public class Battle : MonoBehaviour {
 		Camera guiCamera = NGUITools.FindCameraForLayer(dpad.gameObject.layer);
 		Vector3 pos = guiCamera.WorldToScreenPoint(dpad.position);
 
-		// Dividing by the scale converts screen pixels back to base-layout units before the rect
-		// is centred there.
-		pos.x /=  scaleX;
-		pos.y /=  scaleY;
-
+		// The rect is resized first and then centred on the dpad's screen point, both in pixels.
 		Rect rect = joyStickGuiTex.pixelInset;
-		rect.center = pos;
 		rect.width  *=  scaleX;
 		rect.height *=  scaleY;
+		rect.center = pos;
 		joyStickGuiTex.pixelInset = rect;
 		
 		// The touch zone copies the inset after scaling, so both cover the same area.

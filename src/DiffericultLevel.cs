@@ -30,7 +30,7 @@ public class DiffericultLevel : MonoBehaviour {
 				h.health = hpIncrease;
 			}
 			Attack a = GetComponent<Attack>();
-			if(a!=null) {
+			if(a!=null && waterballoonSpeed>0) {
 				a.speed=waterballoonSpeed;
 			}
 		}

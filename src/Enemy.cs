@@ -44,6 +44,7 @@ public class Enemy : MonoBehaviour {
 	public AudioClip destroyAudioToPlay;
 	public bool isMiniBoss;
 	public static bool canResetMiniBoss; // Whether the miniboss can reset, not bieng destroyed by game over or planewatermilon
+	private float attackWaitTimer; // This enemy's own wait between attacks, counted down by AttackState
 	
 	/// <summary>
 	/// Init
@@ -207,7 +208,10 @@ public class Enemy : MonoBehaviour {
                 break;
 			case "ToyTruck":
 				Flash toyTruckflash = GetComponent<Flash>();
-				toyTruckflash.flashForever = true;
+				// A mini-boss comes back after respawn, so it does not flash forever.
+				if (!isMiniBoss) {
+					toyTruckflash.flashForever = true;
+				}
 				toyTruckflash.FlashSprite();
 				StartCoroutine("DestroyEnemy");
 
@@ -341,6 +345,11 @@ public class Enemy : MonoBehaviour {
         enabled = false;
 		Freeze freeze = GetComponent<Freeze>();
 		yield return freeze.StartCoroutine("FreezeGameObject");
+		// A game over during the freeze missed this disabled enemy, so it halts now as Start does.
+		if (Battle.isGameOver) {
+			OnGameOverEvent();
+			yield break;
+		}
 		enabled = true;
 		stateMachine.ChangeState(MoveToPlayer.instance);
     }
@@ -384,7 +393,6 @@ public class Enemy : MonoBehaviour {
     /// if the player is still in the attack range
     /// </summary>
     public class AttackState : State<Enemy> {
-        private float waitTimer;
         public static AttackState instance = new AttackState();
         public override void OnEnter(Enemy e) {
             // The attack is aimed from the spawn point in world space, converted from the enemy's
@@ -397,7 +405,7 @@ public class Enemy : MonoBehaviour {
             e.navMeshAgent.Stop();
             e.navMeshAgent.enabled = false;
             e.anim.Play(e.attackAniToPlay);
-            waitTimer = e.waitTime;
+            e.attackWaitTimer = e.waitTime;
         }
         public override void OnUpdate(Enemy e) {
             // Play attack animation
@@ -405,13 +413,13 @@ public class Enemy : MonoBehaviour {
                 if (!e.stopAttack) {
                     // The wait counts down only after the attack animation ends, so the time
                     // between attacks is the animation length plus waitTime.
-                    waitTimer -= Time.deltaTime;
-                    if (waitTimer <= 0) {
+                    e.attackWaitTimer -= Time.deltaTime;
+                    if (e.attackWaitTimer <= 0) {
                         Vector3 dir = e.player.position - e.transform.TransformPoint(e.attack.spawnPoint);
                         dir.Normalize();
                         e.attack.dir = dir;
                         e.anim.Play(e.attackAniToPlay);
-                        waitTimer = e.waitTime;
+                        e.attackWaitTimer = e.waitTime;
                     }
                 }
                 else {

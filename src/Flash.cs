@@ -66,7 +66,7 @@ public class Flash : MonoBehaviour {
 				yield return new WaitForSeconds(flashInterval);
 			}
 		}
-		Color Original = new Color(255,255,255,sprite.color.a);
+		Color Original = new Color(1,1,1,sprite.color.a);
 		sprite.color = Original;
 	}
 	

@@ -6,11 +6,12 @@ public class FootTrap : MonoBehaviour {
 
 	public AudioClip audioToPlay;
 	
-	void OnEnable() {
+	// Kept for the trap's whole life, so a sprung or broken trap, which is disabled, still goes.
+	void Awake() {
 		EventManager.RemoveFortsEvent += OnRemoveFortsEvent;
 	}
 
-	void OnDisable() {
+	void OnDestroy() {
 		EventManager.RemoveFortsEvent -= OnRemoveFortsEvent;
 	}
 	

@@ -8,11 +8,12 @@ public class Fort : MonoBehaviour {
 	public string destroyedSprite;
 	public bool scaleUp;
 
-	void OnEnable() {
+	// Kept for the fort's whole life, so a breaking fort, which is disabled, still goes at a clear.
+	void Awake() {
 		EventManager.RemoveFortsEvent += OnRemoveFortsEvent;
 	}
 
-	void OnDisable() {
+	void OnDestroy() {
 		EventManager.RemoveFortsEvent -= OnRemoveFortsEvent;
 	}
 	

@@ -10,7 +10,7 @@ public class HomeBtn : MonoBehaviour
             // Android only, and true for as long as Home is held.
             if (Input.GetKey(KeyCode.Home))
             {
-                Process.GetCurrentProcess().Close();
+                Application.Quit();
             }
         }
 	}

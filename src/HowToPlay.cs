@@ -57,7 +57,7 @@ public class HowToPlay : MonoBehaviour
 	
 	/// <summary>
 	/// Scales the joystick from a 480x320 reference layout. On a 960x640 screen both ratios are 2,
-	/// so the inset doubles in size and its centre is the dpad position divided by 2.
+	/// so the inset doubles in size, and it is then centred on the dpad's screen point.
 	/// </summary>
 	void AdjustJoyStickPos()
 	{
@@ -69,13 +69,11 @@ public class HowToPlay : MonoBehaviour
 
 		Camera cam = NGUITools.FindCameraForLayer(dpad.gameObject.layer);
 		Vector3 screenPos = cam.WorldToScreenPoint(dpad.position);
-		screenPos.x /= widthRatio;
-		screenPos.y /= heightRatio;
 		
 		Rect inset = joyStickGuiTex.pixelInset;
-		inset.center = screenPos;
 		inset.width *= widthRatio;
 		inset.height *= heightRatio;
+		inset.center = screenPos;
 		joyStickGuiTex.pixelInset = inset;
 		
 		// The touch zone is copied after the resize so that touches match the drawn area.

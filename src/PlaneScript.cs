@@ -34,7 +34,8 @@ public class PlaneScript : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		transform.Translate(moveDir * speed * Time.deltaTime, Space.World);
+		// moveDir is in the plane's own axes, so each edge's rotation from Reset turns it inward.
+		transform.Translate(moveDir * speed * Time.deltaTime, Space.Self);
 	}
 	
 	void OnBecameInvisible()

@@ -18,6 +18,13 @@ public class RateMePluginExample : MonoBehaviour
 		RateMe.setRemindMeDelay( new System.TimeSpan( 0, 0 , 0 , 30 ) );
 	}
 	
+	void OnDestroy()
+	{
+		RateMeListener.OnRateClickedEvent -= OnRateClicked;
+		RateMeListener.OnRemindMeClickedEvent -= OnRemindMeClicked;
+		RateMeListener.OnCancelClickedEvent -= OnCancelClicked;
+	}
+	
 	void OnGUI()
     {
 		// When the user clicks the button cause the rate me pop up be shown.

@@ -78,8 +78,7 @@ public class SandStorm : MonoBehaviour {
   }
 
   /// <summary>
-  /// Lerp uses raw seconds, so the fade completes in 1s whatever fadeTime is; fadeTime only sets
-  /// when the loop stops.
+  /// Fades over fadeTime seconds and ends at endFade.
   /// </summary>
   IEnumerator FadeSandStorm(float startFade, float endFade) {
     Invoke("StopFadeingSandStorm", fadeTime);
@@ -87,10 +86,11 @@ public class SandStorm : MonoBehaviour {
     float dt = 0f;
     while (isFading) {
       dt += Time.deltaTime;
-      float alpha = Mathf.Lerp(startFade, endFade, dt);
+      float alpha = Mathf.Lerp(startFade, endFade, dt / fadeTime);
       SetAlpha(alpha);
       yield return null;
     }
+    SetAlpha(endFade);
   }
 
   void StopFadeingSandStorm() {

@@ -180,13 +180,13 @@ public class SelectFort : MonoBehaviour {
   }
 
   /// <summary>
-  /// Drops a fort and steps selection back. An index of 0 or 1 wraps to the last entry; an empty
-  /// list gives -1, which SetSelectedFort ignores.
+  /// Drops a fort and steps selection back. An index of 0 wraps to the last entry; an empty list
+  /// gives -1, which SetSelectedFort ignores.
   /// </summary>
   public void RemoveFortFromSelection(FortType fortType) {
     availableForts.Remove(fortType);  
     selectionIndex--;
-    if (selectionIndex <= 0) {
+    if (selectionIndex < 0) {
       selectionIndex = availableForts.Count - 1;
     }
     SetSelectedFort(selectionIndex);

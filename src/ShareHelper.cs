@@ -29,11 +29,14 @@ public class AndroidShareHelper
 public class ShareHelper : MonoBehaviour 
 {
 	/// <summary>
-	/// Always sends the request to the Android helper, whatever the platform.
+	/// Sends the request to the Android helper; other platforms have no share dialog here.
 	/// </summary>
 	public static void ShowShareOptions( string msg )
 	{
-		AndroidShareHelper.ShowSystemShareDialog( "Share Via:", msg );
+		if( Application.platform == RuntimePlatform.Android )
+		{
+			AndroidShareHelper.ShowSystemShareDialog( "Share Via:", msg );
+		}
 	}
 	
 	public static void ShowAlert( string msg )

@@ -51,9 +51,9 @@ public class SoundManager : MonoBehaviour
 		if( audioSource.clip != clip )
 		{
 			audioSource.clip = clip;
+			audioSource.loop = true;
 			if( isBgMusicEnabled )
 			{
-				audioSource.loop = true;
 				audioSource.Play();
 			}
 		}

@@ -11,6 +11,7 @@ public class ToyTruck : MonoBehaviour
 		
 	StateMachine<ToyTruck>stateMachine = new StateMachine<ToyTruck>();
 	public NavMeshObstacle fortNavMeshObstacle;
+	private float speedTmp; // This truck's speed from before its freeze
 	
 	void Start ()
 	{
@@ -84,15 +85,13 @@ public class ToyTruck : MonoBehaviour
 	public class FreezeState : State<ToyTruck>
 	{
 		public static FreezeState instance = new FreezeState();
-
-		private float speedTmp;
 		
 		/// <summary>
 		/// Remembers the speed so OnExist can restore it, then stops the truck.
 		/// </summary>
 		public override void OnEnter (ToyTruck e)
 		{
-			speedTmp = e.speed;
+			e.speedTmp = e.speed;
 
             e.speed = 0f;
 
@@ -101,7 +100,7 @@ public class ToyTruck : MonoBehaviour
 		
 		public override void OnExist (ToyTruck e)
 		{
-			e.speed = speedTmp;
+			e.speed = e.speedTmp;
 		}
 	}
 

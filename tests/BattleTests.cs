@@ -44,6 +44,16 @@ public class BattleTests : GameTest
 		return shown;
 	}
 
+	/// <summary>
+	/// The joystick's touch zone, at 960x640, is the 64-pixel inset doubled and centred on the dpad's screen point.
+	/// </summary>
+	static void AssertStickOverDpad()
+	{
+		Transform dpad = GameObject.Find("Dpad").transform;
+		Vector3 at = NGUITools.FindCameraForLayer(dpad.gameObject.layer).WorldToScreenPoint(dpad.position);
+		Assert.Equal(new Rect(at.x - 64f, at.y - 64f, 128f, 128f), Find<Joystick>("Joystick").touchZone);
+	}
+
 	static int Count(string text, string part)
 	{
 		return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
@@ -57,6 +67,7 @@ public class BattleTests : GameTest
 		Assert.Contains("AddFortBtn can't be pressed", Run("press AddFortBtn"));
 		Assert.Contains("TutorialLabel: \"TOUCH FORT TO SET IT\"", Run("press NextFortBtn", "press NextFortBtn", "show"));
 		Run("stick 1 0", "wait 1", "stick");
+		AssertStickOverDpad();
 		Vector3 stood = Player().position;
 		string placed = Run("press AddFortBtn", "show", "wait 0.5");
 		Assert.Contains("TutorialLabel: \"Start Game\"", placed);
@@ -102,13 +113,14 @@ public class BattleTests : GameTest
 		Assert.DoesNotContain("CountDownLabel", shown);
 	}
 
-	/// Job 9: the joystick walks the player at its speed, clamped to the screen, idle when let go; on snow it slides to a stop.
+	/// Job 9: the joystick, its touch zone over the dpad, walks the player at its speed, clamped to the screen, idle when let go; on snow it slides to a stop.
 	[Fact]
 	public void JoystickMovesThePlayerInsideTheScreenAndSnowSlides()
 	{
 		Load("Battle");
 		exSpriteAnimation anim = Find<exSpriteAnimation>("PlayerSprite");
 		Run("wait 0.2", "stick 1 0", "wait 1");
+		AssertStickOverDpad();
 		Assert.InRange(Player().position.x, 3.5f, 3.9f);
 		Assert.True(anim.IsPlaying("Player_Walk"));
 		Run("wait 4", "stick", "wait 0.5");
@@ -337,7 +349,7 @@ public class BattleTests : GameTest
 		Assert.Equal(51, PlayerPrefs.GetInt("highestLevelReached"));
 	}
 
-	/// SelectFort: prev before the first fort wraps to the last, next after the last to the first; a removed fort steps the selection back, from index 0 or 1 to the last, and an empty list keeps the last pick.
+	/// SelectFort: prev before the first fort wraps to the last, next after the last to the first; a removed fort steps the selection back, from index 1 to the first and from index 0 to the last, and an empty list keeps the last pick.
 	[Fact]
 	public void SelectFortWrapsBothWaysAndStepsBackOnRemoval()
 	{
@@ -349,7 +361,7 @@ public class BattleTests : GameTest
 		Run("press NextFortBtn", "press NextFortBtn", "press NextFortBtn");
 		Assert.Equal(FortType.Mine, add.fortToAdd);
 		FortType[] removed = { FortType.Mine, FortType.FootTrap, FortType.TreeFort, FortType.SmallFence, FortType.Catapult };
-		FortType[] picked = { FortType.FootTrap, FortType.TreeFort, FortType.SmallFence, FortType.Catapult, FortType.Catapult };
+		FortType[] picked = { FortType.FootTrap, FortType.Catapult, FortType.SmallFence, FortType.Catapult, FortType.Catapult };
 		for (int i = 0; i < removed.Length; i++)
 		{
 			select.RemoveFortFromSelection(removed[i]);

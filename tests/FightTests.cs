@@ -261,19 +261,24 @@ public class FightTests : GameTest
 		Assert.Equal(3, Battle.currentBattleIndex);
 	}
 
-	/// Rule (16): a freeze balloon stops a toy truck for 5 s, then it drives on.
+	/// Rule (16): a freeze balloon stops a toy truck for 5 s, then it drives on at its own speed, whatever another frozen truck's.
 	[Fact]
 	public void AFrozenToyTruckStopsFiveSeconds()
 	{
 		Fight();
-		GameObject truck = Spawn(Foes.toyTruck, 8f, 8f);
+		GameObject truck = Spawn(Foes.toyTruck, 8f, 8f), fast = Spawn(Foes.toyTruck, -8f, 8f);
+		fast.GetComponent<ToyTruck>().speed = 8f;
 		Run("wait 0.1");
 		truck.SendMessage("OnTriggerEnter", Thing("FreezeWaterBalloon"));
+		Run("wait 1");
+		fast.SendMessage("OnTriggerEnter", Thing("FreezeWaterBalloon"));
 		float z = Z(truck.transform);
-		Run("wait 4.8");
+		Run("wait 3.8");
 		Assert.Equal(z, Z(truck.transform));
 		Run("wait 1");
 		Assert.InRange(Z(truck.transform), z - 4f, z - 2f);
+		Run("wait 1");
+		Assert.Equal("4 8", truck.GetComponent<ToyTruck>().speed + " " + fast.GetComponent<ToyTruck>().speed);
 	}
 
 	/// Job 17: from the cafeteria on, old ladies cross the screen, the first one ever with its warning; hitting one with a thrown balloon costs the player 1.
@@ -400,7 +405,7 @@ public class FightTests : GameTest
 		Assert.True(life != null);
 	}
 
-	/// Job 19: the plane power-up calls the plane for its time: it flies over, drop points let its balloons fall, the timer counts down, then the weapon leaves the list.
+	/// Job 19: the plane power-up calls the plane for its time: it flies over and back in from the edges across the screen, drop points let its balloons fall, the timer counts down, then the weapon leaves the list.
 	[Fact]
 	public void ThePlaneDropsBalloonsForItsTimeThenLeavesTheWeapons()
 	{
@@ -412,11 +417,19 @@ public class FightTests : GameTest
 		Assert.Contains("label GUI/PlaneTimerLabel: \"9\"", shown);
 		Assert.Contains("Plane Plane x 0", shown);
 		Assert.True(PlaneBalloons() > 0);
-		Run("wait 8.5");
+		PlaneScript plane = Find<PlaneScript>("Plane");
+		bool gone = false, overCentre = false;
+		for (int i = 0; i < 85; i++)
+		{
+			Run("wait 0.1");
+			gone |= !plane.trailRender1.enabled;
+			overCentre |= gone && plane.trailRender1.enabled && Mathf.Abs(plane.transform.position.x) < 2f && Mathf.Abs(Z(plane)) < 2f;
+		}
+		Assert.True(overCentre);
 		Assert.Equal(Weapon.PlanePowerUp, PlayerInputs.weapon);
 		Run("wait 1");
 		Assert.Contains("sprite GUI/WeaponBtn: Defualt", Run("show"));
-		Run("wait 2");
+		Run("wait 5");
 		Assert.Null(GameObject.Find("Plane"));
 	}
 
@@ -488,6 +501,18 @@ public class FightTests : GameTest
 		Find<Player>("Player").AddDamageToPlayer(3);
 		late.OnTriggerEnter(Thing("PlayerWaterBalloon"));
 		Assert.Equal(2, late.health.health);
+	}
+
+	/// Rule (12): two aliens in range each throw at their own pace, the 0.8 s clip's middle and then its 1 s wait: at 0.4, 2.2, 4 and 5.8 s, 8 hits in all.
+	[Fact]
+	public void AliensInRangeEachThrowAtTheirOwnPace()
+	{
+		Fight();
+		Find<Health>("Player").health = 50;
+		Spawn(Foes.alien, -2f, -2f);
+		Spawn(Foes.alien, 2f, -2f);
+		Run("wait 6.3");
+		Assert.Equal(42, Find<Health>("Player").health);
 	}
 
 	/// Rule (13): what a hit does to an alien (Enemy): balloon, catapult, foot trap, mine and lightning 1, plane balloon 100, a truck kills it at any health, a freeze holds it, others nothing.

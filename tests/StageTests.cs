@@ -189,7 +189,7 @@ public class StageTests : GameTest
 		return string.Join("\n", shown.Split('\n').Where(l => l.Contains("Enemy ") || l.Contains("Powerup ")));
 	}
 
-	/// <summary>Job 24: the death clip plays, then the popup, two banners and an interstitial; the field stops.</summary>
+	/// <summary>Job 24: the death clip plays, then the popup, two banners and an interstitial; the field stops, a frozen alien too once it thaws.</summary>
 	[Fact]
 	public void GameOverPlaysTheDeathThenShowsThePopupAndAdsAndStopsTheField()
 	{
@@ -197,6 +197,12 @@ public class StageTests : GameTest
 		Run("wait 4");
 		Object.Instantiate(Find<ManagerPowerUps>("Battle").life, new Vector3(5f, 0f, 5f), Quaternion.identity);
 		Player().GetComponent<CallPlaneInput>().Activate();
+		GameObject alien = (GameObject)Object.Instantiate(Find<ManagerEnemies>("Battle").alien, new Vector3(-8f, 0f, 8f), Quaternion.identity);
+		GameObject ice = new GameObject("Ice");
+		ice.tag = "FreezeWaterBalloon";
+		ice.transform.position = new Vector3(100f, 0f, 100f);
+		Run("wait 0.1");
+		alien.SendMessage("OnTriggerEnter", ice.AddComponent<BoxCollider>());
 		Player().GetComponent<Player>().AddDamageToPlayer(3);
 		Assert.True(Player().GetComponentInChildren<exSpriteAnimation>().IsPlaying("Player_GameOver"));
 		Assert.Null(GameObject.Find("GameOverPopup"));
@@ -274,7 +280,7 @@ public class StageTests : GameTest
 		Assert.Equal(20, boss.health.health);
 	}
 
-	/// <summary>Job 25 rules: extreme mode gives 1 health and harder enemies, a boss after each cleared battle, and WinExtremeMode at the end.</summary>
+	/// <summary>Job 25 rules: extreme mode gives 1 health and harder enemies (a balloon speed left at 0 keeps the enemy's own), a boss after each cleared battle, and WinExtremeMode at the end.</summary>
 	[Fact]
 	public void ExtremeModeAddsABossAfterEachBattleAndEndsInWinExtremeMode()
 	{
@@ -285,6 +291,12 @@ public class StageTests : GameTest
 		GameObject kid = GameObject.Find("WeakKid(Clone)");
 		Assert.Equal(2, kid.GetComponent<Health>().health);
 		Assert.Equal(3f, kid.GetComponent<NavMeshAgent>().speed);
+		ManagerEnemies foes = Find<ManagerEnemies>("Battle");
+		foes.weakKid.GetComponent<DiffericultLevel>().waterballoonSpeed = 0f;
+		GameObject unset = (GameObject)Object.Instantiate(foes.weakKid, new Vector3(0f, 0f, 30f), Quaternion.identity);
+		Run("wait 0.1");
+		Assert.Equal(foes.weakKid.GetComponent<Attack>().speed, unset.GetComponent<Attack>().speed);
+		Object.Destroy(unset);
 		Player().GetComponent<GodMode>().EnterGodMode();
 		KillEnemies();
 		Ai boss = GameObject.Find("BossEnemy").GetComponent<Ai>();

@@ -1,4 +1,4 @@
-// Stand-in for Unity's engine (UnityEngine): Application (levels, platform, OpenURL).
+// Stand-in for Unity's engine (UnityEngine): Application (levels, platform, OpenURL, Quit).
 using System;
 
 namespace UnityEngine
@@ -21,5 +21,13 @@ namespace UnityEngine
 		}
 
 		public static void OpenURL(string url) { Console.WriteLine("OpenURL: " + url); }
+
+		// The player quits: OnApplicationQuit, then the process ends.
+		public static void Quit()
+		{
+			Console.WriteLine("Application.Quit");
+			Engine.Quit();
+			Environment.Exit(0);
+		}
 	}
 }
