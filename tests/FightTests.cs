@@ -60,18 +60,6 @@ public class FightTests : GameTest
 		return Spawn(prefab.gameObject, x, z).GetComponent<Ai>();
 	}
 
-	/// <summary>
-	/// A collider tagged tag, far off the field, to hand to a trigger; "PlaneWaterBalloon" is a plane's water balloon.
-	/// </summary>
-	static Collider Thing(string tag)
-	{
-		GameObject go = new GameObject(tag);
-		go.tag = tag == "PlaneWaterBalloon" ? "PlayerWaterBalloon" : tag;
-		go.transform.position = new Vector3(100f, 0f, 100f);
-		go.AddComponent<WaterBalloon>().isPlaneWaterBalloon = tag == "PlaneWaterBalloon";
-		return go.AddComponent<BoxCollider>();
-	}
-
 	static int PlaneBalloons()
 	{
 		return Object.FindObjectsOfType(typeof(WaterBalloon)).Count(w => ((WaterBalloon)w).isPlaneWaterBalloon);

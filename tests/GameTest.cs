@@ -62,6 +62,18 @@ public abstract class GameTest : IDisposable
 		return Run("load " + scene);
 	}
 
+	/// <summary>
+	/// A collider tagged tag, far off the field, to hand to a trigger; "PlaneWaterBalloon" is a plane's water balloon.
+	/// </summary>
+	protected static Collider Thing(string tag)
+	{
+		GameObject go = new GameObject(tag);
+		go.tag = tag == "PlaneWaterBalloon" ? "PlayerWaterBalloon" : tag;
+		go.transform.position = new Vector3(100f, 0f, 100f);
+		go.AddComponent<WaterBalloon>().isPlaneWaterBalloon = tag == "PlaneWaterBalloon";
+		return go.AddComponent<BoxCollider>();
+	}
+
 	protected static T Find<T>(string name) where T : Component
 	{
 		return GameObject.Find(name).GetComponent<T>();

@@ -198,11 +198,8 @@ public class StageTests : GameTest
 		Object.Instantiate(Find<ManagerPowerUps>("Battle").life, new Vector3(5f, 0f, 5f), Quaternion.identity);
 		Player().GetComponent<CallPlaneInput>().Activate();
 		GameObject alien = (GameObject)Object.Instantiate(Find<ManagerEnemies>("Battle").alien, new Vector3(-8f, 0f, 8f), Quaternion.identity);
-		GameObject ice = new GameObject("Ice");
-		ice.tag = "FreezeWaterBalloon";
-		ice.transform.position = new Vector3(100f, 0f, 100f);
 		Run("wait 0.1");
-		alien.SendMessage("OnTriggerEnter", ice.AddComponent<BoxCollider>());
+		alien.SendMessage("OnTriggerEnter", Thing("FreezeWaterBalloon"));
 		Player().GetComponent<Player>().AddDamageToPlayer(3);
 		Assert.True(Player().GetComponentInChildren<exSpriteAnimation>().IsPlaying("Player_GameOver"));
 		Assert.Null(GameObject.Find("GameOverPopup"));
