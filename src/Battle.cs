@@ -430,7 +430,7 @@ public class Battle : MonoBehaviour {
 		}
 		enemyCount--;
 		if(enemyCount <= 0) {
-			EventManager.StopPlaneEvnentHandler();
+			EventManager.StopPlaneEventHandler();
 			// In extreme mode the first clear of a battle spawns a boss instead of advancing; the
 			// next clear advances.
 			if(BattleSelect1.isInExtremeMode==true && bossBeenAddAfterEachBattle==false) {

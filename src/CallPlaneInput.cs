@@ -29,12 +29,12 @@ public class CallPlaneInput : MonoBehaviour {
 
 	void OnEnable() {
 		EventManager.OnGameOverEvent +=OnGameOverEvent;
-		EventManager.StopPlaneEvnent +=OnStopPlaneEvent;
+		EventManager.StopPlaneEvent +=OnStopPlaneEvent;
 	}
 
 	void OnDisable() {
 		EventManager.OnGameOverEvent -=OnGameOverEvent;
-		EventManager.StopPlaneEvnent -=OnStopPlaneEvent;
+		EventManager.StopPlaneEvent -=OnStopPlaneEvent;
 	}
 
 	public void Activate() {

@@ -18,10 +18,7 @@ public class EventManager: MonoBehaviour{
 	public static event RemovePowerUps RemovePowerUpsEvent;
 	public static event RemoveOldLady RemoveOldLadyEvent;
 	public static event RemoveForts RemoveFortsEvent;
-	/// <summary>
-	/// The misspelt name is the real event name; subscribers must use it as written.
-	/// </summary>
-	public static event StopPlane StopPlaneEvnent;
+	public static event StopPlane StopPlaneEvent;
 	public static event RemoveEnemy RemoveEnemyEvent;
 
 	
@@ -52,9 +49,9 @@ public class EventManager: MonoBehaviour{
 		}
 	}
 
-	public static void StopPlaneEvnentHandler(){
-		if(StopPlaneEvnent != null){
-			StopPlaneEvnent();
+	public static void StopPlaneEventHandler(){
+		if(StopPlaneEvent != null){
+			StopPlaneEvent();
 		}
 	}
 
