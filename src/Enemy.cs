@@ -382,7 +382,7 @@ public class Enemy : MonoBehaviour {
             e.StartCoroutine("Freeze");
         }
 
-        public override void OnExist(Enemy e) {
+        public override void OnExit(Enemy e) {
             e.navMeshAgent.enabled = true;
         }
     }
@@ -401,7 +401,7 @@ public class Enemy : MonoBehaviour {
             dir.Normalize();
             e.attack.dir = dir;
             // The agent is stopped and disabled so the enemy holds position while it attacks;
-            // OnExist turns it back on.
+            // OnExit turns it back on.
             e.navMeshAgent.Stop();
             e.navMeshAgent.enabled = false;
             e.anim.Play(e.attackAniToPlay);
@@ -428,7 +428,7 @@ public class Enemy : MonoBehaviour {
             }
         }
 
-        public override void OnExist(Enemy e) {
+        public override void OnExit(Enemy e) {
             e.navMeshAgent.enabled = true;
         }
     }

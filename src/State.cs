@@ -14,7 +14,7 @@ public class State<t>
 		
 	}
 
-	public virtual void OnExist(t e)
+	public virtual void OnExit(t e)
 	{
 		
 	}

@@ -53,14 +53,14 @@ public class StateMachine<t>
     }
 
     /// <summary>
-    /// Requires a current state. The old state's OnExist runs before the new state's OnEnter.
+    /// Requires a current state. The old state's OnExit runs before the new state's OnEnter.
     /// </summary>
     public void ChangeState(State<t>s)
 	{
 		previousState = currentState;
 
 
-        currentState.OnExist(owner);
+        currentState.OnExit(owner);
 
         time = 0;
 

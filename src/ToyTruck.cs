@@ -62,7 +62,7 @@ public class ToyTruck : MonoBehaviour
 		
 		yield return freeze.StartCoroutine("FreezeGameObject");
 		
-		// Switches back to Move before the obstacles are turned off. FreezeState.OnExist restores
+		// Switches back to Move before the obstacles are turned off. FreezeState.OnExit restores
 		// speed.
 		stateMachine.ChangeState(Move.instance);
 		
@@ -87,7 +87,7 @@ public class ToyTruck : MonoBehaviour
 		public static FreezeState instance = new FreezeState();
 		
 		/// <summary>
-		/// Remembers the speed so OnExist can restore it, then stops the truck.
+		/// Remembers the speed so OnExit can restore it, then stops the truck.
 		/// </summary>
 		public override void OnEnter (ToyTruck e)
 		{
@@ -98,7 +98,7 @@ public class ToyTruck : MonoBehaviour
             e.StartCoroutine("Freeze", e);
 		}
 		
-		public override void OnExist (ToyTruck e)
+		public override void OnExit (ToyTruck e)
 		{
 			e.speed = e.speedTmp;
 		}

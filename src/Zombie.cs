@@ -240,7 +240,7 @@ public class Zombie : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Waits for the Freeze component, then resumes the chase. FreezeState.OnExist re-enables the
+	/// Waits for the Freeze component, then resumes the chase. FreezeState.OnExit re-enables the
 	/// agent.
 	/// </summary>
 	IEnumerator Freeze()
@@ -292,7 +292,7 @@ public class Zombie : MonoBehaviour
 			e.StartCoroutine("Freeze");
 		}
 		
-		public override void OnExist (Zombie e)
+		public override void OnExit (Zombie e)
 		{
 			e.navMeshAgent.enabled = true;
 		}

@@ -348,7 +348,7 @@ public class StageTests : GameTest
 		public Logged(string name) { this.name = name; }
 		public override void OnEnter(List<string> log) { log.Add(name + " enter"); }
 		public override void OnUpdate(List<string> log) { log.Add(name + " update"); }
-		public override void OnExist(List<string> log) { log.Add(name + " exit"); }
+		public override void OnExit(List<string> log) { log.Add(name + " exit"); }
 	}
 
 	/// <summary>StateMachine: ChangeState exits the old state before entering the new, resets time and keeps the old as previous.</summary>
