@@ -26,7 +26,7 @@ public class Attack : MonoBehaviour
         // Projectiles with these tags are containers whose children are thrown one by one.
         if (go.tag == "TrippleWaterBalloon" || go.tag=="W4" || go.tag=="DBW12")
         {
-            Muiltiply( go);
+            Multiply( go);
         }
 
         else
@@ -45,18 +45,18 @@ public class Attack : MonoBehaviour
     /// <summary>
     /// Detaches each child and throws it alone, then destroys the empty container.
     /// </summary>
-    void Muiltiply(GameObject go)
+    void Multiply(GameObject go)
     {
         int c = go.transform.childCount;
         for (int i = 0; i < c;i++ )
         {
             // Always takes child 0, since unparenting removes it from the list; the count is read
             // once beforehand.
-            Transform go1 = go.transform.GetChild(0);
-            go1.parent = null;
-            go1.rigidbody.AddRelativeForce(dir * speed);
+            Transform child = go.transform.GetChild(0);
+            child.parent = null;
+            child.rigidbody.AddRelativeForce(dir * speed);
             //ignore ccolider
-            Physics.IgnoreCollision(go1.collider, transform.root.collider);
+            Physics.IgnoreCollision(child.collider, transform.root.collider);
         }
         Destroy(go);
 

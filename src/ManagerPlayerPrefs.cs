@@ -35,7 +35,7 @@ public class ManagerPlayerPrefs : MonoBehaviour
         return false;
     }
 
-    public static bool GetBool(string s, bool defualtValue)
+    public static bool GetBool(string s, bool defaultValue)
     {
         // The default applies only when the key is absent. A stored 0 still returns false.
         if (PlayerPrefs.HasKey(s))
@@ -51,13 +51,13 @@ public class ManagerPlayerPrefs : MonoBehaviour
         }
         else
         {
-            return defualtValue;
+            return defaultValue;
         }
     }
 
-    public static int GetInt(string s, int defualtValue)
+    public static int GetInt(string s, int defaultValue)
     {
-        return PlayerPrefs.GetInt(s, defualtValue);
+        return PlayerPrefs.GetInt(s, defaultValue);
     }
 
     public static void SetInt(string s, int val)

@@ -17,7 +17,7 @@ public class OldLady : MonoBehaviour
 			// The first child is expected to be that label.
 			GameObject labelGO = transform.GetChild(0).gameObject;
 			labelGO.SetActive(true);
-			SceneFade.oldLadeAlert = labelGO;
+			SceneFade.oldLadyAlert = labelGO;
 		}
 	}
 	

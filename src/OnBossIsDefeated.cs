@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class OnBossIsDefeated : MonoBehaviour
 {
-	bool isQuilting;
+	bool isQuitting;
 	
 	/// <summary>
 	/// Skips the boss-defeat handling when the object is destroyed by quitting the app or loading a
@@ -11,7 +11,7 @@ public class OnBossIsDefeated : MonoBehaviour
 	/// </summary>
 	void OnDestroy()
 	{
-		if(!isQuilting)
+		if(!isQuitting)
 		{
 			if(!Application.isLoadingLevel)
 			{
@@ -50,6 +50,6 @@ public class OnBossIsDefeated : MonoBehaviour
 	
 	void OnApplicationQuit()
 	{
-		isQuilting = true;
+		isQuitting = true;
 	}
 }

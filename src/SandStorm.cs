@@ -66,9 +66,9 @@ public class SandStorm : MonoBehaviour {
     yield return new WaitForEndOfFrame();
     MoveController moveController = player.GetComponent<MoveController>();
     float speed = moveController.speed;
-    float sandStoreSpeed = speed * speedMultipler;
+    float sandStormSpeed = speed * speedMultipler;
     while (true) {
-      moveController.speed = sandStoreSpeed;
+      moveController.speed = sandStormSpeed;
       yield return new WaitForSeconds(fadeUnFadeInterval);
       yield return StartCoroutine(FadeSandStorm(1f, 0f));
       moveController.speed = speed;
@@ -81,7 +81,7 @@ public class SandStorm : MonoBehaviour {
   /// Fades over fadeTime seconds and ends at endFade.
   /// </summary>
   IEnumerator FadeSandStorm(float startFade, float endFade) {
-    Invoke("StopFadeingSandStorm", fadeTime);
+    Invoke("StopFadingSandStorm", fadeTime);
     isFading = true;
     float dt = 0f;
     while (isFading) {
@@ -93,7 +93,7 @@ public class SandStorm : MonoBehaviour {
     SetAlpha(endFade);
   }
 
-  void StopFadeingSandStorm() {
+  void StopFadingSandStorm() {
     isFading = false;
   }
   

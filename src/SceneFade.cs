@@ -16,7 +16,7 @@ public class SceneFade : MonoBehaviour {
   /// </summary>
   public static List<FadeableObject> fadeableObject = new List<FadeableObject>();
 	private bool isFading = false;
-  public static GameObject oldLadeAlert;
+  public static GameObject oldLadyAlert;
 	public IEnumerator StartFadingScene() {
     Invoke("StopFading", time);
     isFading = true;
@@ -30,8 +30,8 @@ public class SceneFade : MonoBehaviour {
       SetAlpha(alpha);
       yield return null;
     }
-    if (oldLadeAlert != null && oldLadeAlert.activeSelf) {
-      oldLadeAlert.SetActive(false);
+    if (oldLadyAlert != null && oldLadyAlert.activeSelf) {
+      oldLadyAlert.SetActive(false);
     }
 	}
 

@@ -20,13 +20,13 @@ public class Slap : MonoBehaviour
 				{
 					if (ai != null)
 					{
-                        WaterBalloon wBallon = other.GetComponent<WaterBalloon>();
+                        WaterBalloon waterBalloon = other.GetComponent<WaterBalloon>();
 
-                        if (wBallon != null)
+                        if (waterBalloon != null)
                         {
 							// The coroutine is started by name, so the string must match the
 							// method on WaterBalloon.
-							wBallon.StartCoroutine("DestroyWaterBalloon");
+							waterBalloon.StartCoroutine("DestroyWaterBalloon");
                         }
 
 						ai.ChangeState(AiStateType.Slap);

@@ -47,7 +47,7 @@ public class StateMachine<t>
 
 	}
 
-    public void SetPrivousState(State<t> s)
+    public void SetPreviousState(State<t> s)
     {
         previousState = s;
     }

@@ -18,11 +18,11 @@ public class ToggleCollidersOnBackBt : UnityEngine.MonoBehaviour {
             } else {
                 isEnabled = true;
             }
-            ToggleColldiers(isEnabled);
+            ToggleColliders(isEnabled);
         }
     }
 
-    void ToggleColldiers(bool isActive) {
+    void ToggleColliders(bool isActive) {
         if (collidersToToggle.Length > 0) {
             for (int i = 0; i < collidersToToggle.Length; i++) {
                 collidersToToggle[i].enabled = isActive;

@@ -7,7 +7,7 @@ public class ToyTruck : MonoBehaviour
 	public Vector3 dir = -Vector3.forward;
 	public float speed = 5;
 	
-	private Transform cachTransform;
+	private Transform cachedTransform;
 		
 	StateMachine<ToyTruck>stateMachine = new StateMachine<ToyTruck>();
 	public NavMeshObstacle fortNavMeshObstacle;
@@ -16,7 +16,7 @@ public class ToyTruck : MonoBehaviour
 	void Start ()
 	{
 		// Moves the root of the hierarchy, so everything under it travels with the truck.
-		cachTransform = transform.root;
+		cachedTransform = transform.root;
 		
 		stateMachine.SetOwner(this);
 		
@@ -78,7 +78,7 @@ public class ToyTruck : MonoBehaviour
 		public override void OnUpdate (ToyTruck e)
 		{
 			// Speed is in units per second. Translate uses the root's local axes.
-			e.cachTransform.Translate(e.dir * e.speed * Time.deltaTime);
+			e.cachedTransform.Translate(e.dir * e.speed * Time.deltaTime);
 		}
 	}
 
