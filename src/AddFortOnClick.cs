@@ -171,12 +171,12 @@ public class AddFortOnClick : MonoBehaviour
 		if (!isTombstone) {
 			UnityEngine.Object.Instantiate(go, this.spawnPoint.position, Quaternion.identity);
 		} else {
-			GameObject gameObject = UnityEngine.Object.Instantiate(go, this.spawnPoint.position, Quaternion.identity) as GameObject;
+			GameObject fort = UnityEngine.Object.Instantiate(go, this.spawnPoint.position, Quaternion.identity) as GameObject;
 			// Counts down from childCount but always takes child 0, because unparenting shifts the
 			// remaining children down. With 3 children, each pass detaches whatever sits at index
 			// 0; indexing by i would skip children or go out of range.
-			for (int i = gameObject.transform.childCount; i > 0; i--) {
-				Transform child = gameObject.transform.GetChild(0);
+			for (int i = fort.transform.childCount; i > 0; i--) {
+				Transform child = fort.transform.GetChild(0);
 				child.parent = null;
 			}
 		}

@@ -169,9 +169,9 @@ public class Ai : MonoBehaviour
 		switch (tag) {
 		case "PlayerWaterBalloon":
 			{
-				WaterBalloon component = other.GetComponent<WaterBalloon>();
-				if (component != null) {
-					if (component.isPlaneWaterBalloon) {
+				WaterBalloon waterBalloon = other.GetComponent<WaterBalloon>();
+				if (waterBalloon != null) {
+					if (waterBalloon.isPlaneWaterBalloon) {
 						this.AddDamageToEnemy(100);
 					} else {
 						this.AddDamageToEnemy(1);

@@ -202,29 +202,29 @@ public class Battle : MonoBehaviour {
 		sceneFade.startFade = 1;
 		sceneFade.endFade = 0;
 
-		bool shouldshowWeaponsToUnLock=false;
+		bool isNewStage=false;
 		// Battles 10, 20, 30, 40 and 50 are the first of a new stage, so only these fade and
 		// refresh the scenery.
 		switch(currentBattleIndex) {
 		case 10:
-			shouldshowWeaponsToUnLock=true;
+			isNewStage=true;
 			break;
 		case 20:
-			shouldshowWeaponsToUnLock=true;
+			isNewStage=true;
 			break;
 		case 30:
-			shouldshowWeaponsToUnLock=true;
+			isNewStage=true;
 			break;
 		case 40:
-			shouldshowWeaponsToUnLock=true;
+			isNewStage=true;
 			break;
 		case 50:
-			shouldshowWeaponsToUnLock=true;
+			isNewStage=true;
 			break;
 		}
 
 
-		if(shouldshowWeaponsToUnLock) {
+		if(isNewStage) {
 			yield return sceneFade.StartCoroutine("StartFadingScene");
 			EventManager.RemovePowerUpsEventHandler();
 			ManagerPerksPopup managerPerksPopup = GetComponent<ManagerPerksPopup>();
@@ -332,16 +332,16 @@ public class Battle : MonoBehaviour {
 
 			// Restarting the invoke avoids two pending starts if StartBattle runs while one is
 			// queued.
-			if(!IsInvoking("InvokeFunction")) {
-				Invoke("InvokeFunction",timer);
+			if(!IsInvoking("StartFight")) {
+				Invoke("StartFight",timer);
 			}
 			else {
-				CancelInvoke("InvokeFunction");
-				Invoke("InvokeFunction",timer);
+				CancelInvoke("StartFight");
+				Invoke("StartFight",timer);
 			}
 		}
 		else {
-			InvokeFunction();
+			StartFight();
 		}
 	}
 
@@ -349,7 +349,7 @@ public class Battle : MonoBehaviour {
 	/// Starts the fight itself: stage music, battle label, power-ups, old ladies outside the
 	/// backyard, and the enemy count.
 	/// </summary>
-	void InvokeFunction() {
+	void StartFight() {
 		if(SoundManager.instance!=null) {
 			switch(currentStage) {
 			case Stage.Backyard:
@@ -552,7 +552,7 @@ public class Battle : MonoBehaviour {
 		EventManager.OnGameOverEventHandler();
 		if(isInBuildFortsMode) {
 			countDownTween.enabled = false;
-			CancelInvoke("InvokeFunction");
+			CancelInvoke("StartFight");
 		}
 	}
 }

@@ -24,12 +24,12 @@ public class OldLady : MonoBehaviour
 	
 	void OnEnable()
 	{
-		EventManager.RemoveOldLadyEvent += OnRemoveOldFromSceneEvent;
+		EventManager.RemoveOldLadyEvent += OnRemoveOldLadyEvent;
 	}
 	
 	void OnDisable()
 	{
-		EventManager.RemoveOldLadyEvent -= OnRemoveOldFromSceneEvent;
+		EventManager.RemoveOldLadyEvent -= OnRemoveOldLadyEvent;
 	}
 	
 	// Use this for initialization
@@ -133,7 +133,7 @@ public class OldLady : MonoBehaviour
 		Destroy(gameObject);
 	}
 	
-	void OnRemoveOldFromSceneEvent()
+	void OnRemoveOldLadyEvent()
 	{
 		Destroy(gameObject);
 	}

@@ -8,9 +8,9 @@ public class SplashScreen : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		int _rateCount = PlayerPrefs.GetInt("rateCount");
-		_rateCount++;
-		PlayerPrefs.SetInt("rateCount", _rateCount);
+		int rateCount = PlayerPrefs.GetInt("rateCount");
+		rateCount++;
+		PlayerPrefs.SetInt("rateCount", rateCount);
 		PlayerPrefs.Save();
 		
 		GUITexture guiTexture = GetComponent<GUITexture>();

@@ -51,7 +51,7 @@ public class WaterBalloon : MonoBehaviour
 	/// </summary>
 	IEnumerator DestroyWaterBalloon()
 	{
-		PlayerSoundEffect();
+		PlaySoundEffect();
 		
 		this.enabled = false;
 		collider.enabled = false;
@@ -71,7 +71,7 @@ public class WaterBalloon : MonoBehaviour
 		Destroy(gameObject);
 	}
 
-	void PlayerSoundEffect()
+	void PlaySoundEffect()
 	{
 		if (SoundManager.instance != null && audioToPlay != null)
 		{
