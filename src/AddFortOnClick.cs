@@ -44,8 +44,7 @@ public class AddFortOnClick : MonoBehaviour
 	{
 		// Acts only on press-down, not on release, so one tap spends one unit.
 		if (isDown) {
-			FortType fortType = this.fortToAdd;
-			switch (fortType) {
+			switch (this.fortToAdd) {
 			case FortType.Catapult:
 				if (this.catapultCount > 0) {
 					this.InstFort(this.catapult, false);
@@ -213,8 +212,7 @@ public class AddFortOnClick : MonoBehaviour
 
 	public void UpdateCountLabelForFort()
 	{
-		FortType fortType = this.fortToAdd;
-		switch (fortType) {
+		switch (this.fortToAdd) {
 		case FortType.Catapult:
 			this.UpdateCountLabel(this.catapultCount);
 			break;

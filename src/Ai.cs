@@ -165,8 +165,7 @@ public class Ai : MonoBehaviour
 
 	public virtual void OnTriggerEnter(Collider other)
 	{
-		string tag = other.tag;
-		switch (tag) {
+		switch (other.tag) {
 		case "PlayerWaterBalloon":
 			{
 				WaterBalloon waterBalloon = other.GetComponent<WaterBalloon>();
@@ -247,8 +246,7 @@ public class Ai : MonoBehaviour
 
 	public virtual void OnTriggerExit(Collider other)
 	{
-		string tag = other.tag;
-		switch (tag) {
+		switch (other.tag) {
 		case "EnemyAttackRangeTrigger":
 			if (this.canAttack) {
 				this.canAttack = false;

@@ -23,7 +23,7 @@ public class CallPlaneInput : MonoBehaviour {
 	// Use this for initialization
 	void Awake() {
 		if(selectWeapon==null) {
-			selectWeapon = GetComponent(typeof(SelectWeapon)) as SelectWeapon;
+			selectWeapon = GetComponent<SelectWeapon>();
 		}
 	}
 

@@ -22,7 +22,7 @@ public class DiffericultLevel : MonoBehaviour {
 				NavMeshAgent nm = GetComponent<NavMeshAgent>();
 				// Sets speed to this value rather than adding to it; hpIncrease likewise replaces
 				// health.
-				nm.speed= (float)speedIncrease;
+				nm.speed= speedIncrease;
 			}
 			
 			if(hpIncrease >0) {

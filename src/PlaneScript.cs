@@ -64,29 +64,20 @@ public class PlaneScript : MonoBehaviour
 		switch(rndIndex)
 		{
 		case 0:
-			float posX = -Battle.width/2f;
-			float posY = 0;
-			
-			newPos.x = posX;
-			newPos.y = posY;
+			newPos.x = -Battle.width/2f;
+			newPos.y = 0;
 			transform.localPosition = newPos;
 			transform.localRotation = Quaternion.Euler(0, 0, -90);
 			break;
 		case 1:
-			posX = 0;
-			posY = Battle.height/2f;
-			
-			newPos.x = posX;
-			newPos.y = posY;
+			newPos.x = 0;
+			newPos.y = Battle.height/2f;
 			transform.localPosition = newPos;
 			transform.localRotation = Quaternion.Euler(0, 0, 180);
 			break;
 		case 2:
-			posX = Battle.width/2f;
-			posY = 0;
-			
-			newPos.x = posX;
-			newPos.y = posY;
+			newPos.x = Battle.width/2f;
+			newPos.y = 0;
 			transform.localPosition = newPos;
 			transform.localRotation = Quaternion.Euler(0, 0, 90);
 

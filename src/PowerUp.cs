@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 
 /// <summary>
 /// Pickup that drifts along moveDir and removes itself when the player touches it or when power-ups
@@ -10,7 +9,6 @@ public class PowerUp : MonoBehaviour {
   public AudioClip clip;
   public Vector3 moveDir;
   public float speed;
-  private static Dictionary<string, int> bw;
 
   void OnEnable() {
     // Paired with the unsubscribe in OnDisable so a destroyed pickup is not left on the static
