@@ -7,6 +7,6 @@ public class ShowAdsAtStart : MonoBehaviour
     /// </summary>
     void Start()
     {
-        AdMobAndroid.createBanner("YOUR_ADMOB_AD_UNIT_ID", AdMobAndroidAd.BANNER, AdMobAdPlacement.BOTTOM_CENTER);
+        AdMobAndroid.createBanner("YOUR_ADMOB_AD_UNIT_ID", AdMobAndroidAd.smartBanner, AdMobAdPlacement.BottomCenter);
     }
 }

@@ -2,9 +2,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-public enum AdMobAndroidAd { BANNER, smartBanner }
+public enum AdMobAndroidAd { smartBanner }
 
-public enum AdMobAdPlacement { TopCenter, BottomCenter, BOTTOM_CENTER }
+public enum AdMobAdPlacement { TopCenter, BottomCenter }
 
 public static class AdMobAndroid
 {
