@@ -5,8 +5,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 7-12: tutorial, building forts, moving, weapons, battle progression and enemy attacks; then
-/// the rules of Ammo, Battle.LoadNextLevel and SelectFort.
+/// Tutorial, building forts, moving, weapons, battle progression and enemy attacks; then the rules
+/// of Ammo, Battle.LoadNextLevel and SelectFort.
 /// </summary>
 public class BattleTests : GameTest
 {
@@ -59,7 +59,7 @@ public class BattleTests : GameTest
 		return text.Split(new[] { part }, StringSplitOptions.None).Length - 1;
 	}
 
-	/// Job 7: an arrow asks to set the fort (here the mine); setting it shows "Start Game", fades and opens Battle with the player where it stood; skip does the same.
+	/// An arrow asks to set the fort (here the mine); setting it shows "Start Game", fades and opens Battle with the player where it stood; skip does the same.
 	[Fact]
 	public void TutorialFortOrSkipOpensTheBattleWhereThePlayerStood()
 	{
@@ -84,7 +84,7 @@ public class BattleTests : GameTest
 		Assert.Equal("Battle", Application.loadedLevelName);
 	}
 
-	/// Job 8: the countdown, prev/next over the stage's forts, two of each placed, spent types leave, none left places nothing; no forts starts at once.
+	/// The countdown, prev/next over the stage's forts, two of each placed, spent types leave, none left places nothing; no forts starts at once.
 	[Fact]
 	public void BuildFortsCountsDownAndPlacesTwoOfEachFort()
 	{
@@ -113,7 +113,7 @@ public class BattleTests : GameTest
 		Assert.DoesNotContain("CountDownLabel", shown);
 	}
 
-	/// Job 9: the joystick, its touch zone over the dpad, walks the player at its speed, clamped to the screen, idle when let go; on snow it slides to a stop.
+	/// The joystick, its touch zone over the dpad, walks the player at its speed, clamped to the screen, idle when let go; on snow it slides to a stop.
 	[Fact]
 	public void JoystickMovesThePlayerInsideTheScreenAndSnowSlides()
 	{
@@ -138,7 +138,7 @@ public class BattleTests : GameTest
 		Assert.Equal(stop, Player().position.x, 2);
 	}
 
-	/// Job 10: attack throws on the clip's event; ammo spent, shown, saved, refused when short; the weapon button cycles Default, perks and pick-ups; volleys fly apart.
+	/// Attack throws on the clip's event; ammo spent, shown, saved, refused when short; the weapon button cycles Default, perks and pick-ups; volleys fly apart.
 	[Fact]
 	public void AttackThrowsTheSelectedWeaponAndSpendsItsAmmo()
 	{
@@ -173,7 +173,7 @@ public class BattleTests : GameTest
 		Assert.Contains("WeaponBtn: TrippleWaterBalloon", Run("press WeaponBtn", "show"));
 	}
 
-	/// Job 11: kills are replaced until the battle's count, then the next battle is saved; battle 10 fades to the cafeteria with its weather and alert, clearing forts, power-ups and old ladies.
+	/// Kills are replaced until the battle's count, then the next battle is saved; battle 10 fades to the cafeteria with its weather and alert, clearing forts, power-ups and old ladies.
 	[Fact]
 	public void ClearingBattle9ChangesTheStageForBattle10()
 	{
@@ -212,7 +212,7 @@ public class BattleTests : GameTest
 		Assert.Contains("BattleLabel: \"BUILD FORTS\"", shown);
 	}
 
-	/// Job 11: a kill reported while the clear is being handled starts no second battle, and the cleared battle's aliens, zombies and trucks leave the field.
+	/// A kill reported while the clear is being handled starts no second battle, and the cleared battle's aliens, zombies and trucks leave the field.
 	[Fact]
 	public void LateKillsOfAClearedBattleStartOnlyTheNextOne()
 	{
@@ -241,7 +241,7 @@ public class BattleTests : GameTest
 		Assert.Equal(2, PlayerPrefs.GetInt("highestLevelReached"));
 	}
 
-	/// Jobs 11 and 25 without forts: a foe still dying and a truck on the field when battle 50 clears leave with it, so the boss battle starts and its boss stays.
+	/// Without forts: a foe still dying and a truck on the field when battle 50 clears leave with it, so the boss battle starts and its boss stays.
 	[Fact]
 	public void NoFortsClearOfBattle50LeavesTheBossBattleToItsBoss()
 	{
@@ -266,7 +266,7 @@ public class BattleTests : GameTest
 		Assert.Equal(51, PlayerPrefs.GetInt("highestLevelReached"));
 	}
 
-	/// Job 12: Ai enemies walk at the player, one stops to attack the fort in its way; hits lower the health label, flash, flash forever at 1 and end the game at 0.
+	/// Ai enemies walk at the player, one stops to attack the fort in its way; hits lower the health label, flash, flash forever at 1 and end the game at 0.
 	[Fact]
 	public void EnemiesAttackTheFortInTheWayAndHitThePlayerUntilGameOver()
 	{

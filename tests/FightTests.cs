@@ -4,8 +4,8 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// Jobs 13-20: hurting enemies, forts and traps, zombies, toy trucks, old ladies, power-ups, the
-/// plane and grenades; then the damage rules of Ai and Enemy.
+/// Hurting enemies, forts and traps, zombies, toy trucks, old ladies, power-ups, the plane and
+/// grenades; then the damage rules of Ai and Enemy.
 /// </summary>
 public class FightTests : GameTest
 {
@@ -90,7 +90,7 @@ public class FightTests : GameTest
 		Assert.True(up == null);
 	}
 
-	/// Job 13: a thrown balloon takes 1 off, a freeze balloon holds an enemy 5 s, and at 0 it dies, fades, goes and is counted.
+	/// A thrown balloon takes 1 off, a freeze balloon holds an enemy 5 s, and at 0 it dies, fades, goes and is counted.
 	[Fact]
 	public void ThrownBalloonsHurtFreezeAndKillEnemies()
 	{
@@ -114,7 +114,7 @@ public class FightTests : GameTest
 		Assert.Equal(2, Battle.currentBattleIndex);
 	}
 
-	/// Job 14: a placed catapult throws at an enemy in range (2 off a werewolf), which throws back at the fort, and the catapult finishes it.
+	/// A placed catapult throws at an enemy in range (2 off a werewolf), which throws back at the fort, and the catapult finishes it.
 	[Fact]
 	public void APlacedCatapultThrowsAtEnemiesInRange()
 	{
@@ -195,7 +195,7 @@ public class FightTests : GameTest
 		Assert.Equal(2, Run("show").Split("Fort TombstoneFort").Length - 1);
 	}
 
-	/// Job 15: a zombie chases the player and explodes on it, which ends the game.
+	/// A zombie chases the player and explodes on it, which ends the game.
 	[Fact]
 	public void AZombieChasesThePlayerAndItsExplosionEndsTheGame()
 	{
@@ -228,7 +228,7 @@ public class FightTests : GameTest
 		Assert.Equal(2, Battle.currentBattleIndex);
 	}
 
-	/// Job 16: a toy truck drives down, kills an enemy in its way, takes 12 off the player and counts as a kill when it leaves the screen.
+	/// A toy truck drives down, kills an enemy in its way, takes 12 off the player and counts as a kill when it leaves the screen.
 	[Fact]
 	public void AToyTruckRunsOverEnemiesAndThePlayerAndCountsWhenGone()
 	{
@@ -269,7 +269,7 @@ public class FightTests : GameTest
 		Assert.Equal("4 8", truck.GetComponent<ToyTruck>().speed + " " + fast.GetComponent<ToyTruck>().speed);
 	}
 
-	/// Job 17: from the cafeteria on, old ladies cross the screen, the first one ever with its warning; hitting one with a thrown balloon costs the player 1.
+	/// From the cafeteria on, old ladies cross the screen, the first one ever with its warning; hitting one with a thrown balloon costs the player 1.
 	[Fact]
 	public void OldLadiesCrossTheScreenAndHittingOneCostsALife()
 	{
@@ -313,7 +313,7 @@ public class FightTests : GameTest
 		Assert.Contains("Player Player x 0 z -6 health 3", Run("show"));
 	}
 
-	/// Job 18: power-ups drop from the top at random times, picked from all eight, and fall; the player who catches one gets its effect (here DBW12 ammo).
+	/// Power-ups drop from the top at random times, picked from all eight, and fall; the player who catches one gets its effect (here DBW12 ammo).
 	[Fact]
 	public void APowerUpDropsAndTheCatchGivesItsEffect()
 	{
@@ -393,7 +393,7 @@ public class FightTests : GameTest
 		Assert.True(life != null);
 	}
 
-	/// Job 19: the plane power-up calls the plane for its time: it flies over and back in from the edges across the screen, drop points let its balloons fall, the timer counts down, then the weapon leaves the list.
+	/// The plane power-up calls the plane for its time: it flies over and back in from the edges across the screen, drop points let its balloons fall, the timer counts down, then the weapon leaves the list.
 	[Fact]
 	public void ThePlaneDropsBalloonsForItsTimeThenLeavesTheWeapons()
 	{
@@ -435,7 +435,7 @@ public class FightTests : GameTest
 		Assert.False(Find<CallPlaneInput>("Player").IsActivated);
 	}
 
-	/// Job 20: a grenade power-up gives grenades, and a thrown grenade kills an enemy outright.
+	/// A grenade power-up gives grenades, and a thrown grenade kills an enemy outright.
 	[Fact]
 	public void AThrownGrenadeKillsAnEnemyOutright()
 	{

@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-6, 23 and the menus' parts of 26-28: start-up, main menu, toggles, mode, battle choice,
-/// perks, back key, ads, share, rate and links.
+/// The menus: start-up, main menu, toggles, mode, battle choice, perks, back key, ads, share, rate
+/// and links.
 /// </summary>
 public class MenuTests : GameTest
 {

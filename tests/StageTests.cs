@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 21, 22, 24, 25 and the battle's parts of 26-27: weather, perk unlock, game over, boss and win,
-/// pause and back key, interstitial; and StateMachine's order of calls.
+/// Weather, perk unlock, game over, boss and win, and in battle the pause, back key and
+/// interstitial; and StateMachine's order of calls.
 /// </summary>
 public class StageTests : GameTest
 {
@@ -41,7 +41,7 @@ public class StageTests : GameTest
 		Run("wait 1.6");
 	}
 
-	/// <summary>Job 21: each stage's weather, after a fade, behind an alert that skip cuts short.</summary>
+	/// <summary>Each stage's weather, after a fade, behind an alert that skip cuts short.</summary>
 	[Fact]
 	public void EachStageHasItsWeatherAfterASkippableAlert()
 	{
@@ -59,7 +59,7 @@ public class StageTests : GameTest
 		}
 	}
 
-	/// <summary>Job 21 rules: lightning hurts the player under it, sandstorm halves its speed while it blows, snow slides.</summary>
+	/// <summary>Lightning hurts the player under it, sandstorm halves its speed while it blows, snow slides.</summary>
 	[Fact]
 	public void WeatherActsOnThePlayer()
 	{
@@ -86,7 +86,7 @@ public class StageTests : GameTest
 		Assert.True(Player().transform.position.x > x + 0.5f);
 	}
 
-	/// <summary>Job 21 rules: fog and sandstorm pieces wrap round the screen as they scroll.</summary>
+	/// <summary>Fog and sandstorm pieces wrap round the screen as they scroll.</summary>
 	[Fact]
 	public void FogAndSandPiecesScrollWithoutEnd()
 	{
@@ -105,7 +105,7 @@ public class StageTests : GameTest
 		}
 	}
 
-	/// <summary>Job 21 rules: the graveyard's random weather is kept until another stage; only a stage's first battle alerts, unskipped for its time.</summary>
+	/// <summary>The graveyard's random weather is kept until another stage; only a stage's first battle alerts, unskipped for its time.</summary>
 	[Fact]
 	public void GraveyardKeepsItsWeatherAndAlertsComeOnlyAtAStagesStart()
 	{
@@ -126,7 +126,7 @@ public class StageTests : GameTest
 		Assert.Contains("BUILD FORTS", Run("wait 0.2", "show"));
 	}
 
-	/// <summary>Job 22: clearing battle 9 offers Upgrade 1; Activate now saves it, gives health 6, speed and clips, and starts battle 10.</summary>
+	/// <summary>Clearing battle 9 offers Upgrade 1; Activate now saves it, gives health 6, speed and clips, and starts battle 10.</summary>
 	[Fact]
 	public void ClearingBattle9OffersUpgrade1AndActivatingItAppliesIt()
 	{
@@ -151,7 +151,7 @@ public class StageTests : GameTest
 		Assert.Contains(Player().GetComponent<ApplyUpgrades>().throwGreenUpgrade, Player().GetComponentInChildren<exSpriteAnimation>().animations);
 	}
 
-	/// <summary>Job 22 rules: each perk battle offers its own perk until bought; tiers set health and speed; extreme keeps 1.</summary>
+	/// <summary>Each perk battle offers its own perk until bought; tiers set health and speed; extreme keeps 1.</summary>
 	[Fact]
 	public void EachPerkBattleOffersItsPerkUntilBought()
 	{
@@ -189,7 +189,7 @@ public class StageTests : GameTest
 		return string.Join("\n", shown.Split('\n').Where(l => l.Contains("Enemy ") || l.Contains("Powerup ")));
 	}
 
-	/// <summary>Job 24: the death clip plays, then the popup, two banners and an interstitial; the field stops, a frozen alien too once it thaws.</summary>
+	/// <summary>The death clip plays, then the popup, two banners and an interstitial; the field stops, a frozen alien too once it thaws.</summary>
 	[Fact]
 	public void GameOverPlaysTheDeathThenShowsThePopupAndAdsAndStopsTheField()
 	{
@@ -217,7 +217,7 @@ public class StageTests : GameTest
 		Assert.False(Find<ManagerOldLadies>("Battle").IsInvoking("AddOldLady"));
 	}
 
-	/// <summary>Job 24 rules: a game over while building forts cancels the battle's start.</summary>
+	/// <summary>A game over while building forts cancels the battle's start.</summary>
 	[Fact]
 	public void GameOverWhileBuildingFortsCancelsTheBattleStart()
 	{
@@ -230,7 +230,7 @@ public class StageTests : GameTest
 		Assert.DoesNotContain("Enemy", shown);
 	}
 
-	/// <summary>Job 25: the boss comes with two mini-bosses that return until it dies; its death plays the jingle and opens Congulations, which unlocks extreme mode.</summary>
+	/// <summary>The boss comes with two mini-bosses that return until it dies; its death plays the jingle and opens Congulations, which unlocks extreme mode.</summary>
 	[Fact]
 	public void BossMiniBossesReturnUntilItDiesThenCongulationsUnlocksExtremeMode()
 	{
@@ -255,7 +255,7 @@ public class StageTests : GameTest
 		Assert.True(ManagerPlayerPrefs.GetBool("isExtremeModeEnabled"));
 	}
 
-	/// <summary>Job 25 rules: the boss slaps away some of the balloons that come near it, not all.</summary>
+	/// <summary>The boss slaps away some of the balloons that come near it, not all.</summary>
 	[Fact]
 	public void BossSlapsSomeBalloonsAway()
 	{
@@ -277,7 +277,7 @@ public class StageTests : GameTest
 		Assert.Equal(20, boss.health.health);
 	}
 
-	/// <summary>Job 25 rules: extreme mode gives 1 health and harder enemies (a balloon speed left at 0 keeps the enemy's own), a boss after each cleared battle, and WinExtremeMode at the end.</summary>
+	/// <summary>Extreme mode gives 1 health and harder enemies (a balloon speed left at 0 keeps the enemy's own), a boss after each cleared battle, and WinExtremeMode at the end.</summary>
 	[Fact]
 	public void ExtremeModeAddsABossAfterEachBattleAndEndsInWinExtremeMode()
 	{
@@ -309,7 +309,7 @@ public class StageTests : GameTest
 		Assert.Equal("WinExtremeMode", Application.loadedLevelName);
 	}
 
-	/// <summary>Job 26, battle: the pause popup stops time, the stick and the GUI under it; resume; the back key pauses too.</summary>
+	/// <summary>The pause popup stops time, the stick and the GUI under it; resume; the back key pauses too.</summary>
 	[Fact]
 	public void PauseStopsTimeAndTheGuiAndTheBackKeyPausesToo()
 	{
@@ -331,7 +331,7 @@ public class StageTests : GameTest
 		Assert.False(GameObject.Find("PauseBtn").collider.enabled);
 	}
 
-	/// <summary>Job 27, battle: the pause popup's menu button flags the battle's interstitial, and the main menu shows it.</summary>
+	/// <summary>The pause popup's menu button flags the battle's interstitial, and the main menu shows it.</summary>
 	[Fact]
 	public void PauseMenuButtonFlagsTheBattlesInterstitialForTheMainMenu()
 	{
