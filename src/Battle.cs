@@ -424,7 +424,7 @@ public class Battle : MonoBehaviour {
 	/// Each kill lowers the count; at zero the battle ends, otherwise another random enemy replaces
 	/// the one lost.
 	/// </summary>
-	public void OnEnemyDestoryed() {
+	public void OnEnemyDestroyed() {
 		if(battleBeenCleared) {
 			return;
 		}

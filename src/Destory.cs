@@ -41,7 +41,7 @@ public class Destory : AiState {
 
 
         ai.navMeshAgent.enabled = false;
-        StartCoroutine(DestoryCoruntine(ai));
+        StartCoroutine(DestroyCoroutine(ai));
 
       
 
@@ -51,7 +51,7 @@ public class Destory : AiState {
     /// Bosses that are not mini bosses also tear down their mini bosses and block further mini boss
     /// resets, so respawning stops once the main boss dies.
     /// </summary>
-    IEnumerator DestoryCoruntine(Ai ai)
+    IEnumerator DestroyCoroutine(Ai ai)
     {
         if (ai.typeEnemy == Enemy.TypeEnemy.boss)
         {
@@ -60,7 +60,7 @@ public class Destory : AiState {
                 // Assumes a MiniBosses component sits on every boss that is not a mini boss;
                 // without one this call throws.
                 MiniBosses mini = ai.GetComponent<MiniBosses>();
-                mini.DestoryminiBosses();
+                mini.DestroyMiniBosses();
                 Ai.canResetMiniBoss = false;
 
               
@@ -117,7 +117,7 @@ public class Destory : AiState {
         {
             if(!Battle.isGameOver)
             {
-                Battle.instance.OnEnemyDestoryed();
+                Battle.instance.OnEnemyDestroyed();
             }
             
 

@@ -223,7 +223,7 @@ public class Enemy : MonoBehaviour {
                 if (typeEnemy == TypeEnemy.boss) {
                     Fort fort = other.GetComponent<Fort>();
                     if (fort != null) {
-                        fort.StartCoroutine("DestoryFort");
+                        fort.StartCoroutine("DestroyFort");
                     }
                 }
                 break;
@@ -283,7 +283,7 @@ public class Enemy : MonoBehaviour {
 			anim.Play(dieAnimToPlay);
             if (typeEnemy == TypeEnemy.boss && !isMiniBoss) { // Boss and the boss is not miniboss
                 MiniBosses miniBosses = GetComponent<MiniBosses>();
-                miniBosses.DestoryminiBosses();
+                miniBosses.DestroyMiniBosses();
                 Enemy.canResetMiniBoss = false;
             }
 			// The coroutine yields once per frame until the die animation ends, then waits for the
@@ -330,7 +330,7 @@ public class Enemy : MonoBehaviour {
 			// respawned mini-boss that is not of boss type still reports each death.
 			if (typeEnemy != TypeEnemy.boss) {
 				if (!Battle.isGameOver) {
-					Battle.instance.OnEnemyDestoryed();
+					Battle.instance.OnEnemyDestroyed();
 				}
 			}
 		}

@@ -32,10 +32,10 @@ public class FootTrap : MonoBehaviour {
 			    StartCoroutine("SprungTrap");
 			    break;
             case "EnemyWaterBalloon":
-                StartCoroutine("DestoryFootTrap");
+                StartCoroutine("DestroyFootTrap");
                 break;
             case "ToyTruck":
-                StartCoroutine("DestoryFootTrap");
+                StartCoroutine("DestroyFootTrap");
                 break;
             case "Zombie":
                 StartCoroutine("SprungTrap");
@@ -66,7 +66,7 @@ public class FootTrap : MonoBehaviour {
 		Destroy(transform.root.gameObject);
 	}
 	
-	private IEnumerator DestoryFootTrap(){
+	private IEnumerator DestroyFootTrap(){
 		enabled = false;
 		collider.enabled = false;
 		

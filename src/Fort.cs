@@ -36,7 +36,7 @@ public class Fort : MonoBehaviour {
                 {
                     if (water.isBossWaterBalloon)
                     {
-                        StartCoroutine("DestoryFort");
+                        StartCoroutine("DestroyFort");
                     }
                     else
                     {
@@ -45,16 +45,16 @@ public class Fort : MonoBehaviour {
                 }
                 break;
             case "ToyTruck":
-                StartCoroutine("DestoryFort");
+                StartCoroutine("DestroyFort");
                 break;
             case "Zombie":
-                StartCoroutine("DestoryFort");
+                StartCoroutine("DestroyFort");
                 break;
             case "Enemy":
                 Ai ai = other.GetComponent<Ai>();
                 if (ai != null && ai.typeEnemy == Enemy.TypeEnemy.boss)
                 {
-                    StartCoroutine("DestoryFort");
+                    StartCoroutine("DestroyFort");
                 }
                 break;
         }
@@ -69,11 +69,11 @@ public class Fort : MonoBehaviour {
 		
 		if (health.health <= 0)
         {
-			StartCoroutine("DestoryFort");
+			StartCoroutine("DestroyFort");
 		}
 	}
 
-    IEnumerator DestoryFort()
+    IEnumerator DestroyFort()
     {
         // A fort with a catapult trigger loses its catapult component first so it cannot fire
         // while fading.

@@ -5,7 +5,7 @@ public class MiniBosses : MonoBehaviour
 {
 	public GameObject[] miniBosses;
 	
-	public void DestoryminiBosses()
+	public void DestroyMiniBosses()
 	{
 		// Any null entry in the array throws at GetComponent.
 		for(int x = 0; x < miniBosses.Length; x++)

@@ -32,7 +32,7 @@ public class OnBossIsDefeated : MonoBehaviour
 						{
 							if(Battle.instance != null)
 							{
-								Battle.instance.OnEnemyDestoryed();
+								Battle.instance.OnEnemyDestroyed();
 							}
 						}
 						else

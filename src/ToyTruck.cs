@@ -129,7 +129,7 @@ public class ToyTruck : MonoBehaviour
         {
             if (!Battle.isGameOver)
             {
-                Battle.instance.OnEnemyDestoryed();
+                Battle.instance.OnEnemyDestroyed();
             }
         }
     }

@@ -206,7 +206,7 @@ public class Zombie : MonoBehaviour
 
         if (!Battle.isGameOver)
         {
-            Battle.instance.OnEnemyDestoryed();
+            Battle.instance.OnEnemyDestroyed();
         }
 
 	}
@@ -234,7 +234,7 @@ public class Zombie : MonoBehaviour
 			yield return null;
 		}
 
-        Battle.instance.OnEnemyDestoryed();
+        Battle.instance.OnEnemyDestroyed();
 
 		Destroy(gameObject);
 	}

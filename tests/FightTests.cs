@@ -377,7 +377,7 @@ public class FightTests : GameTest
 		Fight();
 		ManagerPowerUps ups = Find<ManagerPowerUps>("Battle");
 		Assert.True(ups.IsInvoking("AddPowerUp"));
-		Find<Battle>("Battle").OnEnemyDestoryed();
+		Find<Battle>("Battle").OnEnemyDestroyed();
 		Assert.False(ups.IsInvoking("AddPowerUp"));
 		Run("wait 5.5");
 		Assert.True(ups.IsInvoking("AddPowerUp"));
