@@ -1,5 +1,7 @@
-public class ToggleCollidersOnBackBt : UnityEngine.MonoBehaviour {
-    public UnityEngine.Collider[] collidersToToggle;
+using UnityEngine;
+
+public class ToggleCollidersOnBackBt : MonoBehaviour {
+    public Collider[] collidersToToggle;
 
     /// <summary>
     /// Starts true, so the first back press disables the colliders.
@@ -10,8 +12,8 @@ public class ToggleCollidersOnBackBt : UnityEngine.MonoBehaviour {
         // On Android the back button reports as KeyCode.Escape; on other platforms presses are
         // ignored.
         if (
-          UnityEngine.Application.platform == UnityEngine.RuntimePlatform.Android
-          && UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape)
+          Application.platform == RuntimePlatform.Android
+          && Input.GetKeyDown(KeyCode.Escape)
         ) {
             if (isEnabled) {
                 isEnabled = false;
